@@ -57,7 +57,7 @@ public class DailyMissonMangaer : MonoBehaviour
         }
         else if (DateManager.Stg_Misson[3] == 1)
         {
-            var nam = _end_Time.Subtract(DateTime.Now).Seconds;
+            var nam = _end_Time.Subtract(DateTime.Now).TotalSeconds;
             if (nam < 0)
             {
                 misson_set();
@@ -83,7 +83,7 @@ public class DailyMissonMangaer : MonoBehaviour
         }
         else
         {
-            var nam = _end_Time.Subtract(DateTime.Now).Seconds;
+            var nam = _end_Time.Subtract(DateTime.Now).TotalSeconds;
             if (nam < 0)
             {
                 misson_set();
@@ -221,7 +221,7 @@ public class DailyMissonMangaer : MonoBehaviour
             var hour = MyFunction.Suuji2(_end_Time.Subtract(DateTime.Now).Hours);
             var minute = MyFunction.Suuji2(_end_Time.Subtract(DateTime.Now).Minutes);
             var second = MyFunction.Suuji2(_end_Time.Subtract(DateTime.Now).Seconds);
-            if (_end_Time.Subtract(DateTime.Now).Seconds < 0)
+            if (_end_Time.Subtract(DateTime.Now).TotalSeconds < 0)
             {
                 if (!_dailyMisson.activeInHierarchy)
                 {
@@ -237,7 +237,7 @@ public class DailyMissonMangaer : MonoBehaviour
         {
             if (DateManager.Stg_Misson[0] == 1)
             {
-                if (_end_Time.Subtract(DateTime.Now).Seconds < 0)
+                if (_end_Time.Subtract(DateTime.Now).TotalSeconds < 0)
                 {
                     _btn_Misson.SetActive(true);
                     misson_set();
@@ -262,6 +262,7 @@ public class DailyMissonMangaer : MonoBehaviour
         SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("SE1");
         _toumei.SetActive(true);
         DateManager.Char_Serect = _char_serect;
+        DateManager.Stg_Serect = _stg_serect;
         DateManager.ScreenChange(2);
     }
 

@@ -8,7 +8,6 @@
  */
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 
 public class DateManager : MonoBehaviour {
@@ -300,7 +299,7 @@ public class DateManager : MonoBehaviour {
 
 				Katamari_Date = DateSaveLoad.Load_Int ("katamari_Date",5);
 
-				Stg_Clear = DateSaveLoad.Load_Int ("stg_Clear",Stg_Max);
+				Stg_Clear = DateSaveLoad.Load_Int ("stg_Clear",Stg_Max + 1);
 				
 				Best_Score = PlayerPrefs.GetInt ("best_Score");
 

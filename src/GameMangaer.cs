@@ -53,7 +53,7 @@ public class GameMangaer : MonoBehaviour
     [SerializeField] private TimeOutMangaer _timeOutMangaer;
 
     [SerializeField] private katamariChar _katamariChar;
-    [SerializeField] private CharAnimation _charAnimation;
+    [SerializeField] private katamariChar _charAnimation;
 
     // 次のステージの場所
     int _next_cnt;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class KatamariManager : MonoBehaviour
 {
 	[SerializeField]
-	CharAnimation _charAnimation;
+	katamariChar _charAnimation;
 	[SerializeField]
 	GameMangaer _gameMangaer;
 	[SerializeField]

@@ -6,6 +6,8 @@ public class ReviewMangaer : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        DateManager.ReviewCnt++;
+        DateManager.SaveSaveReview();
         if (DateManager.ReviewCnt >= DateManager.ReviewMax)
         {
             _gamen.SetActive(true);

@@ -18,7 +18,7 @@ public class StartMangaer : MonoBehaviour
     [SerializeField] private TextController _textController;
     [SerializeField] private GameMangaer _gameMangaer;
     [SerializeField] private MoveRevolution _moveRevolution;
-    [SerializeField] private CharAnimation _charAnimation;
+    [SerializeField] private katamariChar _charAnimation;
 	[SerializeField] private KatamariManager _katamariManager;
 
     private int _cnt;

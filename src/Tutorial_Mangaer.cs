@@ -89,7 +89,7 @@ public class Tutorial_Mangaer : MonoBehaviour
                         }
                         break;
                     case 3:
-                        if (DateManager.Katamari_Date[0] >= 2 && DateManager.Item_Coin >= Item_Date.LvUp_Katamari[DateManager.Katamari_Date[1]])
+                        if (DateManager.Katamari_Date[0] >= 2 && DateManager.Item_Coin >= Item_Date.LvUp_Time[DateManager.Katamari_Date[1]])
                         {
                         }
                         else

@@ -3,7 +3,6 @@
  * was resolved, forwarding each member to a call on that object.
  */
 using GoogleMobileAds.Api;
-using GoogleMobileAds.MiniJSON;
 
 using UnityEngine;
 

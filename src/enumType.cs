@@ -1,0 +1,6 @@
+// FadeInOutのフェードの向き
+public enum enumType
+{
+    In,
+    Out
+}

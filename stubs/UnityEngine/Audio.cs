@@ -1,0 +1,43 @@
+/*
+ * Stands in for the engine's audio: clips are named placeholders, and each play prints
+ * "[sound] CLIPNAME" through Engine.Out in place of the device's sound.
+ */
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public float volume { get; set; } = 1f;
+        public bool mute { get; set; }
+        public bool isPlaying { get; private set; }
+
+        // A disabled source, or one on an inactive object, plays nothing.
+        public void Play()
+        {
+            if (clip == null || !enabled || !gameObject.activeInHierarchy) return;
+            Engine.Out("[sound] " + clip.name);
+            isPlaying = true;
+        }
+
+        public void PlayOneShot(AudioClip clip)
+        {
+            if (clip == null || !enabled || !gameObject.activeInHierarchy) return;
+            Engine.Out("[sound] " + clip.name);
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
+    }
+
+    public static class AudioListener
+    {
+        public static float volume = 1f;
+    }
+}

@@ -73,8 +73,8 @@ public class TextController : MonoBehaviour {
     public bool IsCompleteDisplayText
     {
         // timeElapsed starts at 1 and timeUntilDisplay at 0, so before any line starts this turns
-        // true once the game clock passes one second.
-        get { return Time.time > timeElapsed + timeUntilDisplay; }
+        // true once the game clock reaches one second.
+        get { return Time.time >= timeElapsed + timeUntilDisplay; }
     }
 
     // Use this for initialization

@@ -1,0 +1,32 @@
+using UnityEngine;
+using Xunit;
+
+public class Rules_Stage : Play
+{
+    const string S = "GameMangaer/Stg/";
+
+    static Transform Stg => GameObject.Find("GameMangaer/Stg").transform;
+
+    [Fact]
+    public void TheStageNumberComesFromThePieceName()
+    {
+        DateManager.Stg_Serect = 2;
+        Run("load Game", "click Canvas/Start Btn_Skip", "touch Katamari/Trigger " + S + "Stg2_naka0(Clone)/chk/chkStg");
+        Assert.Equal(2, GameMangaer.Katamari_Stg);
+    }
+
+    [Fact]
+    public void AnOddLevelBringsTheLastPieceThenTheNextStage()
+    {
+        DateManager.Stg_Serect = 1;
+        Run("load Game", "click Canvas/Start Btn_Skip");
+        Fields.Set(GameObject.Find("GameMangaer").GetComponent<GameMangaer>(), "_gensaisu", 90);
+        Run("touch Katamari/Trigger " + S + "Stg1_naka0(Clone)/Item26", "touch Katamari/Trigger " + S + "Stg1_naka0(Clone)/Item27");
+        Assert.Equal(3, GameMangaer.Katamari_Lv);
+        Run("touch Katamari/Trigger " + S + "Stg1_naka0(Clone)/chk/chkStg", "touch Katamari/Trigger " + S + "Stg1_naka0(Clone)/chk/chkStg");
+        Assert.Equal("Stg1_ato0(Clone)", Stg.GetChild(5).name);
+        Assert.Equal("Stg2_mae0(Clone)", Stg.GetChild(6).name);
+        Run("touch Katamari/Trigger " + S + "Stg2_mae0(Clone)/chk/chkStg");
+        Assert.StartsWith("Stg2_naka", Stg.GetChild(6).name);
+    }
+}

@@ -107,10 +107,10 @@ public class AdfuriMoveManger : MonoBehaviour {
         // The volume is saved before muting so item_get or move_ng can restore the level the
         // player had.
         _vol = AudioListener.volume;
+        _obj = obj;
 
         if (stateName == 1)
         {
-            _obj = obj;
             _au.playMovieReward();
             AudioListener.volume = 0f;
         }

@@ -387,12 +387,13 @@ public class DateManager : MonoBehaviour {
 
 
 		/// <summary>
-		/// Stops the BGM, then fades to the scene for stg over 0.2 seconds; any number outside 1 to
+		/// Stops the BGM, clears Ad_move, then fades to the scene for stg over 0.2 seconds; any number outside 1 to
 		/// 8 only stops the music.
 		/// </summary>
 		public static void ScreenChange(int stg){
 				//背景BGMを全部止める スクリーンチェンジの数時過ぎたら止めて
 				BgmManager.Instance.Stop ();
+				Ad_move = false;
 
 				float time = 0.2f;
 					//シーンを入れます

@@ -50,6 +50,8 @@ public class KatamariManager : MonoBehaviour
 	void Start()
 	{
 		_time_cnt = 0;
+		Move = 0;
+		Dash_chk = false;
 		_dashObj.SetActive(false);
 		Speed_Set();
 	}

@@ -109,7 +109,10 @@ public class ResultMangaer : MonoBehaviour
         if (_mokuhyou <= _gensaisu)
         {
             _clear_chk = true;
-            DateManager.Stg_Clear[DateManager.Stg_Serect] = 2;
+            if (DateManager.Stg_Serect < DateManager.Stg_Clear.Length)
+            {
+                DateManager.Stg_Clear[DateManager.Stg_Serect] = 2;
+            }
             // デイリーミッションのステージとキャラならクリア
             if (DateManager.Stg_Misson[0] == 1 && DateManager.Stg_Misson[3] == 0 && DateManager.Stg_Misson[1] == DateManager.Stg_Serect && DateManager.Stg_Misson[2] == DateManager.Char_Serect)
             {

@@ -4,9 +4,9 @@ using Xunit;
 public class Rules_Result : Play
 {
     // the game ends at size mm without a continue; the result waits for OK
-    static void Result(int size)
+    static void Result(int size, int stage = 1)
     {
-        DateManager.Stg_Serect = 1;
+        DateManager.Stg_Serect = stage;
         Run("load Game", "click Canvas/Start Btn_Skip");
         GameMangaer g = GameObject.Find("GameMangaer").GetComponent<GameMangaer>();
         Fields.Set(g, "_gensaisu", size);
@@ -63,5 +63,13 @@ public class Rules_Result : Play
         Result(100);
         Assert.Equal(new[] { 1, 1, 2, 0, 0 }, DateManager.Stg_Misson);
         Assert.Equal(2, DateManager.Stg_Clear[1]);
+    }
+
+    [Fact]
+    public void AClearOfAStageBeyondTheClearTableStillMakesAPlanet()
+    {
+        Result(100000, 8);
+        Assert.Equal(1, DateManager.New_Wakusei);
+        Assert.Equal(new[] { 1, 1, 0, 0, 0, 0, 0, 0 }, DateManager.Stg_Clear);
     }
 }

@@ -29,4 +29,14 @@ public class Rules_Stage : Play
         Run("touch Katamari/Trigger " + S + "Stg2_mae0(Clone)/chk/chkStg");
         Assert.StartsWith("Stg2_naka", Stg.GetChild(6).name);
     }
+
+    [Fact]
+    public void ADashLeftInThePauseMenuDoesNotCarryIntoTheNextGame()
+    {
+        DateManager.Stg_Serect = 1;
+        Run("load Game", "click Canvas/Start Btn_Skip", "click Katamari/Ball Btn_Dash", "click Canvas/Stop Btn_Stop", "click Canvas/Stop Btn_Map", "wait 0.5");
+        Run("click Manager/Stg_Serect_Mangaer Btn_Set 1", "wait 0.5", "click Canvas/Start Btn_Skip");
+        Assert.DoesNotContain("[sound] SE52", Run("wait 1"));
+        Assert.Equal(0, KatamariManager.Move);
+    }
 }

@@ -50,6 +50,16 @@ public class Rules_StageSelect : Play
     }
 
     [Fact]
+    public void YesWithNoVideoReadySaysTheLoadFailed()
+    {
+        Run("load Stg_Serect");
+        GameObject.Find("AdfurikunMovieRewardUtility").GetComponent<AdfurikunMovieRewardUtility>().enabled = false;
+        Run("click Manager/KoukokuGetManger Btn_Kikyu", "click Manager/KoukokuGetManger Btn_Yes");
+        Assert.Equal("広告の読み込みに失敗しました", TextAt("Canvas/MasageBoard/Text"));
+        Assert.Equal(0, DateManager.Item_Coin);
+    }
+
+    [Fact]
     public void ReviewAsksAtTheReviewMaxthVisit()
     {
         DateManager.ReviewCnt = DateManager.ReviewMax - 2;

@@ -58,4 +58,17 @@ public class Rules_TimeOut : Play
         Assert.True(Shown("Canvas/TimeOut/Rainbow"));
         Assert.False(GameMangaer.All_move);
     }
+
+    [Fact]
+    public void AContinueLeftByTheMenuPlaysNoVideoAtTheNextResult()
+    {
+        TimeOut();
+        Run("click Canvas/TimeOut Btn_Continue", "wait 0.7", "click Canvas/Stop Btn_Stop", "click Canvas/Stop Btn_Map", "wait 0.5");
+        Run("click Manager/Stg_Serect_Mangaer Btn_Set 1", "wait 0.5", "click Canvas/Start Btn_Skip");
+        Fields.Set(GameObject.Find("GameMangaer").GetComponent<GameMangaer>(), "_timeCnt", 0.1f);
+        DateManager.Rizarud_chk = true;
+        string said = Run("wait 7.3");
+        Assert.True(Shown("ResultCanvas/Btn_Ok"));
+        Assert.DoesNotContain("[video] play", said);
+    }
 }

@@ -11,6 +11,8 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
+using GoogleMobileAds.Android;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -23,16 +25,17 @@ public static class Host
         "load SCENE               load a scene as the engine does\n" +
         "wait SECONDS | frames N  run frames\n" +
         "click PATH METHOD [ARG]  METHOD (with an int or text ARG) on PATH's scripts, as a button does\n" +
-        "touch PATH OTHER         PATH's scripts get OnTriggerEnter with OTHER's collider\n" +
+        "touch PATH OTHER         PATH's scripts get OnTriggerEnter with OTHER's enabled collider (none: nothing)\n" +
         "hit PATH OTHER           PATH's scripts get OnCollisionEnter with OTHER\n" +
         "on PATH                  a tap on a toggle: it turns on, the others of its group off\n" +
         "mouse X Y [down]         pointer at screen X,Y for the next frame (pressed with \"down\")\n" +
         "key NAME                 key NAME held during the next frame\n" +
         "new NAME [PARENT]        an empty object\n" +
         "add PATH TYPE [F=V ...]  a component with serialized fields (number, true/false, text, @PATH)\n" +
-        "show [PATH]              the active objects: path, position, scale, text, sprite, animator, toggle\n" +
+        "show [PATH]              the active objects: path, position, scale, text, sprite, alpha below 1, animator, toggle\n" +
         "state                    the saved progress and, in Game, the katamari's level and size\n" +
         "pause                    the app goes to the background and back\n" +
+        "purchase PRODUCT RES     the ads SDK's Java side hands over a purchase of PRODUCT, resolved as RES\n" +
         "quit                     quit as the app does (progress is saved)\n";
 
     static readonly string[] _saved = { "Item_Coin", "Katamari_Date", "Stg_Clear", "Best_Score", "Char_Get", "Char_New",
@@ -124,7 +127,13 @@ public static class Host
                 Engine.Frame();
                 break;
             case "touch":
-                Find(arg).SendMessage("OnTriggerEnter", Find(w[2]).GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+                Collider touched = Find(w[2]).GetComponents<Collider>().FirstOrDefault(c => c.enabled);
+                if (touched == null)
+                {
+                    sb.AppendLine(w[2] + " has no enabled collider");
+                    break;
+                }
+                Find(arg).SendMessage("OnTriggerEnter", touched, SendMessageOptions.DontRequireReceiver);
                 Engine.Frame();
                 break;
             case "hit":
@@ -176,6 +185,9 @@ public static class Host
             case "pause":
                 Engine.AppPause(true);
                 Engine.AppPause(false);
+                break;
+            case "purchase":
+                Purchase(arg, w[2], sb);
                 break;
             case "quit":
                 Engine.AppQuit();
@@ -330,6 +342,10 @@ public static class Host
         {
             sb.Append(" sprite " + image.sprite.name);
         }
+        if (image != null && image.color.a < 1f)
+        {
+            sb.Append(" alpha " + image.color.a.ToString("0.##", CultureInfo.InvariantCulture));
+        }
         Animator animator = t.GetComponent<Animator>();
         if (animator != null)
         {
@@ -352,6 +368,24 @@ public static class Host
         // + 0.0 turns -0 into 0
         return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})",
             Math.Round(v.x, 2) + 0.0, Math.Round(v.y, 2) + 0.0, Math.Round(v.z, 2) + 0.0);
+    }
+
+    // the Java side: a purchase object that answers the product id and prints each call it gets
+    static void Purchase(string product, string resolution, StringBuilder sb)
+    {
+        if (!Enum.GetNames(typeof(PurchaseResolutionType)).Contains(resolution))
+        {
+            sb.AppendLine("no PurchaseResolutionType " + resolution + " (" + string.Join(", ", Enum.GetNames(typeof(PurchaseResolutionType))) + ")");
+            return;
+        }
+        var java = new AndroidJavaObject((method, args) =>
+        {
+            sb.AppendLine("[java] " + method + "(" + string.Join(",", args) + ")");
+            return method == "getProductId" ? product : null;
+        });
+        ICustomInAppPurchase purchase = new CustomInAppPurchase(java);
+        sb.AppendLine("ProductId " + purchase.ProductId);
+        purchase.RecordResolution((PurchaseResolutionType)Enum.Parse(typeof(PurchaseResolutionType), resolution));
     }
 
     static void State(StringBuilder sb)

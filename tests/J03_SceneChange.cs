@@ -8,23 +8,20 @@ public class J03_SceneChange : Play
     public void J03_ScreenChangeStopsMusicSetsAdsAndFadesToTheScene()
     {
         Run("load Stg_Serect");
-        AudioSource bgm = BgmManager.Instance.GetComponent<AudioSource>();
         var o = new StringBuilder();
         Engine.Out = s => o.AppendLine(s);
-        Assert.True(bgm.isPlaying);
         DateManager.ScreenChange(2);
-        Assert.False(bgm.isPlaying);
         Run("frames 2");
         Assert.Equal("Stg_Serect", Engine.ActiveScene);
         Run("wait 1");
         Assert.Equal("Game", Engine.ActiveScene);
-        Assert.Equal("[ad] banner hide", o.ToString().Trim());
+        Assert.Equal("[stop] Bgm0\n[ad] banner hide", o.ToString().Trim());
 
         DateManager.Katamari_Date[3] = 3;
         DateManager.ScreenChange(4);
         Run("wait 1");
         Assert.Equal("Stg_Serect", Engine.ActiveScene);
-        Assert.StartsWith("[ad] banner hide\n[ad] banner show\n[ad] interstitial show\n", o.ToString());
+        Assert.StartsWith("[stop] Bgm0\n[ad] banner hide\n[ad] banner show\n[ad] interstitial show\n", o.ToString());
 
         DateManager.Katamari_Date[3] = 2;
         o.Clear();

@@ -100,9 +100,8 @@ public class J30_Motions : Play
         Assert.True(stick.isKinematic);
 
         Transform drag = Put("ObjMouseDrag");
-        Run("mouse 475 667");
-        drag.SendMessage("OnMouseDrag");
-        Near(new Vector3(475, 667, 10), Camera.main.WorldToScreenPoint(drag.position));
+        Run("add J30/ObjMouseDrag BoxCollider", "mouse 375 552 down", "mouse 475 552 down");
+        Near(new Vector3(475, 552, 10), Camera.main.WorldToScreenPoint(drag.position));
         Assert.Equal(0f, drag.position.z);
 
         Put("SampleInfo");

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GoogleMobileAds.Android;
-using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 
@@ -99,15 +97,6 @@ public class J31_Helpers : Play
     [Fact]
     public void J31_PurchaseForwardsToTheJavaObject()
     {
-        var calls = new List<string>();
-        var java = new AndroidJavaObject((m, args) =>
-        {
-            calls.Add(m + "(" + string.Join(",", args) + ")");
-            return m == "getProductId" ? "coins100" : null;
-        });
-        ICustomInAppPurchase p = new CustomInAppPurchase(java);
-        Assert.Equal("coins100", p.ProductId);
-        p.RecordResolution(PurchaseResolutionType.Success);
-        Assert.Equal(new[] { "getProductId()", "recordResolution(3)" }, calls);
+        Assert.Equal("[java] getProductId()\nProductId coins100\n[java] recordResolution(3)\n", Run("purchase coins100 Success"));
     }
 }

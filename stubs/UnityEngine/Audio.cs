@@ -1,6 +1,7 @@
 /*
  * Stands in for the engine's audio: clips are named placeholders, and each play prints
- * "[sound] CLIPNAME" through Engine.Out in place of the device's sound.
+ * "[sound] CLIPNAME" (a stop of a playing source "[stop] CLIPNAME") through Engine.Out in place of
+ * the device's sound.
  */
 namespace UnityEngine
 {
@@ -32,6 +33,7 @@ namespace UnityEngine
 
         public void Stop()
         {
+            if (isPlaying && clip != null) Engine.Out("[stop] " + clip.name);
             isPlaying = false;
         }
     }

@@ -52,6 +52,8 @@ namespace UnityEngine
         internal static bool mouseDown;
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         static bool _nextMouseDown;
+        static bool _held;
+        static GameObject _dragged;
         static readonly HashSet<KeyCode> _nextKeys = new HashSet<KeyCode>();
 
         public static string ActiveScene { get; private set; }
@@ -200,6 +202,12 @@ namespace UnityEngine
             }
             inFixedStep = false;
 
+            // A press picks the collider under the pointer; each later pressed frame drags it.
+            if (!mouseDown) _dragged = null;
+            else if (!_held) _dragged = Pressed();
+            else if (_dragged != null) Message(_dragged, "OnMouseDrag", false, null, SendMessageOptions.DontRequireReceiver, false);
+            _held = mouseDown;
+
             Broadcast("Update");
             RunInvokes();
             RunCoroutines(false);
@@ -235,6 +243,13 @@ namespace UnityEngine
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb != null && mb.started && Live(mb)) Send(mb, message);
             }
+        }
+
+        static GameObject Pressed()
+        {
+            RaycastHit hit;
+            Camera cam = Camera.main;
+            return cam != null && Physics.Raycast(cam.ScreenPointToRay(mousePosition), out hit, Mathf.Infinity) ? hit.collider.gameObject : null;
         }
 
         static bool Live(MonoBehaviour mb)
@@ -319,6 +334,8 @@ namespace UnityEngine
             mousePosition = Vector3.zero;
             mouseDown = false;
             _nextMouseDown = false;
+            _held = false;
+            _dragged = null;
             keys.Clear();
             _nextKeys.Clear();
             Camera.current = null;

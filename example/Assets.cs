@@ -12,7 +12,6 @@ public static class Assets
         {
             Prefab(PrefabName.PrefabName_Set(i), true);
         }
-        Prefab("fbx/char/8sikao/8sikao", true);
         Prefab("Prefabs/TweetSave", false);
         Engine.RegisterResource("char_anime", new RuntimeAnimatorController { name = "char_anime" });
         for (int i = 0; i <= 66; i++)

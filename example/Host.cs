@@ -33,7 +33,7 @@ public static class Host
         "new NAME [PARENT]        an empty object\n" +
         "add PATH TYPE [F=V ...]  a component with serialized fields (number, true/false, text, @PATH)\n" +
         "show [PATH]              the active objects: path, position, scale, text, sprite, alpha below 1, animator, toggle\n" +
-        "state                    the saved progress and, in Game, the katamari's level and size\n" +
+        "state                    the saved progress, the quality level and, in Game, the katamari's level and size\n" +
         "pause                    the app goes to the background and back\n" +
         "purchase PRODUCT RES     the ads SDK's Java side hands over a purchase of PRODUCT, resolved as RES\n" +
         "quit                     quit as the app does (progress is saved)\n";
@@ -63,7 +63,7 @@ public static class Host
         Engine.BeginBuild();
         foreach (Type t in new[] { typeof(DateManager), typeof(FadeManager), typeof(AudioManager), typeof(BgmManager), typeof(AdMobManager) })
         {
-            UnityEngine.Object.DontDestroyOnLoad(new GameObject(t.Name, t));
+            new GameObject(t.Name, t);
         }
         Engine.EndBuild();
         Engine.Frame();
@@ -442,7 +442,12 @@ public static class Host
     /// <summary>Adds T to go and sets its serialized fields from name, value pairs.</summary>
     public static T Add<T>(GameObject go, params object[] fields) where T : Component
     {
-        T c = go.AddComponent<T>();
+        return Set(go.AddComponent<T>(), fields);
+    }
+
+    /// <summary>Sets c's serialized fields from name, value pairs.</summary>
+    public static T Set<T>(T c, params object[] fields) where T : Component
+    {
         for (int i = 0; i < fields.Length; i += 2)
         {
             Fields.Set(c, (string)fields[i], fields[i + 1]);

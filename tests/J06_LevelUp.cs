@@ -25,7 +25,7 @@ public class J06_LevelUp : Play
         Assert.Equal("200C", TextAt("Canvas/KatamariLV/Kakaku/Text"));
         Animator chara = GameObject.Find("Main Camera/ouji(Clone)").GetComponent<Animator>();
         Assert.Equal(2, chara.GetInteger("Ugoki"));
-        Assert.NotEqual(0f, GameObject.Find("Katamari").transform.eulerAngles.y);
+        Assert.True(GameObject.Find("Katamari").transform.rotation != Quaternion.identity);
 
         Run(Lv + "Btn_Time", Lv + "Btn_Lv_Ok", "wait 1.5");
         Assert.Equal(new[] { 2, 2 }, new[] { DateManager.Katamari_Date[0], DateManager.Katamari_Date[1] });

@@ -6,14 +6,17 @@ public class J08_DailyMission : Play
 {
     const string M = "click Manager/DailyMissonMangaer ";
 
+    static int HoursLeft() => (DateTime.Today.AddDays(1) - DateTime.Now).Hours;
+
     [Fact]
     public void J08_MissionCountsDownPlaysItsStageAndCharacterAndPays25Coins()
     {
         for (int i = 1; i <= 4; i++) DateManager.Char_Get[i] = 1;
         for (int i = 1; i <= 3; i++) DateManager.Stg_Clear[i] = 2;
+        int before = HoursLeft();
         Run("load Stg_Serect", "wait 1.1");
-        TimeSpan left = DateTime.Today.AddDays(1) - DateTime.Now;
-        Assert.StartsWith($"あと{left.Hours:00}:", TextAt("Canvas/Btn_Misson/Time"));
+        // the hours to midnight, before or after the run if it crossed an hour
+        Assert.Contains(TextAt("Canvas/Btn_Misson/Time").Substring(0, 4), new[] { $"あと{before:00}", $"あと{HoursLeft():00}" });
         int stage = DateManager.Stg_Misson[1], chara = DateManager.Stg_Misson[2];
         Run(M + "Btn_misson");
         Assert.Contains(Item_Date.Char_Name[chara] + "</color></size>ガ<size=35><color=#00ff7f>Stage" + stage, TextAt("Canvas/DailyMisson/Text"));

@@ -27,7 +27,7 @@ public class J29_DebugTools : Play
         Assert.Equal(99999999, DateManager.Item_Coin);
         Run(Dbg + "Coin_0", Dbg + "Btn_DateClear");
         Assert.Equal(0, DateManager.Item_Coin);
-        Assert.False(PlayerPrefs.HasKey("flg"));
+        Assert.Equal(0, PlayerPrefs.GetInt("flg"));
     }
 
     [Fact]

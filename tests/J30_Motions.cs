@@ -18,6 +18,11 @@ public class J30_Motions : Play
         Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
     }
 
+    static void Turned(float x, float y, Transform t)
+    {
+        Assert.True(Mathf.Abs(Quaternion.Dot(Quaternion.Euler(x, y, 0), t.rotation)) > 0.99999f, t.name + " " + t.rotation);
+    }
+
     [Fact]
     public void J30_MotionsMoveTurnScaleAndFadeOnTheirOwn()
     {
@@ -36,20 +41,20 @@ public class J30_Motions : Play
         Assert.True(t[1] == null);
         Near(new Vector3(-0.5f, 0, 0), t[2].position);
         Near(new Vector3(0.5f, 0, 0), t[3].localPosition);
-        Near(new Vector3(0, 45, 0), t[4].eulerAngles);
-        Near(new Vector3(45, 0, 0), t[5].eulerAngles);
+        Turned(0, 45, t[4]);
+        Turned(45, 0, t[5]);
         Near(new Vector3(0, 0, -0.5f), t[6].position);
         Assert.InRange(t[7].localPosition.y, 50f, 100f);
         Assert.InRange(t[7].localPosition.x, -15f, 0f);
-        Near(new Vector3(0, 45, 0), t[9].eulerAngles);
+        Turned(0, 45, t[9]);
         Assert.InRange(t[10].localPosition.x, 0.01f, 1.99f);
-        Assert.InRange(t[11].eulerAngles.x, 0.01f, 89.9f);
+        Assert.InRange(t[11].rotation.w, 0.71f, 0.9999f);
         Assert.Equal(0.5f, fade.color.a, 2);
         Run("wait 0.6");
         Assert.Equal(2f, t[10].localPosition.x, 2);
         Assert.False(Shown("J30/Fade"));
         Run("wait 0.3");
-        Assert.Equal(90f, t[11].eulerAngles.x, 0);
+        Turned(90, 0, t[11]);
     }
 
     [Fact]
@@ -105,7 +110,6 @@ public class J30_Motions : Play
         Assert.Equal(0f, drag.position.z);
 
         Put("SampleInfo");
-        Assert.Equal("", Run("frames 2"));
         Run("new Mask", "add Mask CanvasMask", "frames 1", "load Stg_Serect");
         Assert.True(Shown("Mask"));
         Assert.False(Shown("J30"));

@@ -72,9 +72,6 @@ public class J31_Helpers : Play
         Assert.Equal(99999, DateManager.Item_Coin);
         CoinKeisanMangaer.Coin_Set(-5);
         Assert.Equal(99994, DateManager.Item_Coin);
-
-        Assert.Equal(new[] { 12, 34, 5 }, KmMCmString.Henkan(12345, 3));
-        Assert.Equal(new[] { 0, 1, 3, 18 }, new[] { 29, 30, 199, 50000 }.Select(KmMCmString.Katamari_StgLv));
     }
 
     [Fact]

@@ -28,10 +28,13 @@ public abstract class Play : IDisposable
         Host.Start(Folder);
     }
 
-    /// <summary>Runs the host's commands in turn and returns all they printed.</summary>
+    /// <summary>Runs the host's commands in turn and returns all they printed; an error the game
+    /// printed fails the test.</summary>
     protected static string Run(params string[] commands)
     {
-        return string.Concat(commands.Select(Host.Run));
+        string said = string.Concat(commands.Select(Host.Run));
+        Assert.DoesNotContain("[error]", said);
+        return said;
     }
 
     /// <summary>The text shown at path.</summary>

@@ -15,7 +15,13 @@ public class Rules_DailyMission : Play
         PlayerPrefs.SetString("MissonTime", end.ToBinary().ToString());
     }
 
-    static DateTime SavedEnd => DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("MissonTime")));
+    static DateTime Midnight => DateTime.Today.AddDays(1);
+
+    // the saved end is the midnight after the load, whether or not the run crossed one
+    static void EndsAtMidnight(DateTime before)
+    {
+        Assert.Contains(DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("MissonTime"))), new[] { before, Midnight });
+    }
 
     [Fact]
     public void NoMissionWithTooFewCharactersOrStages()
@@ -34,26 +40,13 @@ public class Rules_DailyMission : Play
     public void FourCharactersAndThreeStagesStartAMissionUntilMidnight()
     {
         Ready(4, 3);
+        DateTime before = Midnight;
         Run("load Stg_Serect", "wait 1.1");
         Assert.Equal(new Vector3(-250, 200, 0), GameObject.Find("Canvas/Btn_Misson").transform.position);
         Assert.Equal(1, DateManager.Stg_Misson[0]);
         Assert.InRange(DateManager.Stg_Misson[1], 1, 3);
         Assert.InRange(DateManager.Stg_Misson[2], 1, 4);
-        Assert.Equal(DateTime.Today.AddDays(1), SavedEnd);
-    }
-
-    [Fact]
-    public void ClearedMissionShowsTheRewardAndItsButtonGives25Coins()
-    {
-        DateManager.Stg_Misson = new[] { 1, 2, 3, 1, 1 };
-        EndsAt(DateTime.Now.AddHours(1));
-        Run("load Stg_Serect");
-        Assert.False(Shown("Canvas/Btn_Misson"));
-        Assert.Contains("ケンタ", TextAt("Canvas/MissonGet/Text"));
-        Run("click Manager/DailyMissonMangaer Btn_coin_get");
-        Assert.Equal(25, DateManager.Item_Coin);
-        Assert.Equal(0, DateManager.Stg_Misson[4]);
-        Assert.False(Shown("Canvas/MissonGet"));
+        EndsAtMidnight(before);
     }
 
     [Fact]
@@ -74,19 +67,9 @@ public class Rules_DailyMission : Play
         DateManager.Stg_Misson = new[] { 1, 2, 3, 0, 0 };
         // a whole minute ago: the seconds part of the time left is 0
         EndsAt(DateTime.Now.AddMinutes(-1));
+        DateTime before = Midnight;
         Run("load Stg_Serect");
-        Assert.Equal(DateTime.Today.AddDays(1), SavedEnd);
+        EndsAtMidnight(before);
         Assert.True(Shown("Canvas/Btn_Misson"));
-    }
-
-    [Fact]
-    public void ChallengePlaysTheRunningMissionsStageAndCharacter()
-    {
-        DateManager.Stg_Misson = new[] { 1, 3, 2, 0, 0 };
-        EndsAt(DateTime.Now.AddHours(1));
-        Run("load Stg_Serect", "click Manager/DailyMissonMangaer Btn_Tyousen", "wait 1");
-        Assert.Equal("Game", Engine.ActiveScene);
-        Assert.Equal(3, DateManager.Stg_Serect);
-        Assert.Equal(2, DateManager.Char_Serect);
     }
 }

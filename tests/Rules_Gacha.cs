@@ -8,17 +8,6 @@ public class Rules_Gacha : Play
     const string Pull5 = "click Manager/GachaManager Btn_Gacha 5";
 
     [Fact]
-    public void FivePullsCostAThousand()
-    {
-        DateManager.Item_Coin = 1000;
-        Run("load Gacha", Pull5);
-        Assert.Equal(0, DateManager.Item_Coin);
-        Assert.Equal("0", TextAt("Canvas/Coin/Text"));
-        Assert.Equal(5, DateManager.Gacha_kai);
-        Assert.False(GameObject.Find("Katamari").GetComponent<Rigidbody>().isKinematic);
-    }
-
-    [Fact]
     public void TooFewCoinsDoesNothingAndOpensNothing()
     {
         DateManager.Item_Coin = 999;

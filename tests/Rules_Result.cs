@@ -19,8 +19,12 @@ public class Rules_Result : Play
     [Fact]
     public void AMissMakesNoPlanetAndGoesBackToTheStageSelect()
     {
-        DateManager.Stg_Misson = new[] { 1, 1, 0, 0, 0 };
-        DateManager.New_Wakusei = 0;
+        // the running mission is this stage and character: four characters, stages 2 and 3 cleared
+        for (int i = 1; i <= 4; i++) DateManager.Char_Get[i] = 1;
+        DateManager.Stg_Clear = new[] { 1, 1, 2, 2, 0, 0, 0, 0 };
+        DateManager.Stg_Misson = new[] { 1, 1, 1, 0, 0 };
+        DateManager.Char_Serect = 1;
+        PlayerPrefs.SetString("MissonTime", System.DateTime.Now.AddHours(1).ToBinary().ToString());
         Result(99);
         Assert.Equal("目標：<size=23>10cm</size>", TextAt("ResultCanvas/Mokuhyou"));
         // level 1: (int)(99 * 0.8) + 10
@@ -33,7 +37,7 @@ public class Rules_Result : Play
         Assert.Equal(0, DateManager.Katamari_Date[3]);
         Assert.Equal(0, DateManager.New_Wakusei);
         Assert.Equal(1, DateManager.Stg_Clear[1]);
-        Assert.Equal(new[] { 1, 1, 0, 0, 0 }, DateManager.Stg_Misson);
+        Assert.Equal(new[] { 1, 1, 1, 0, 0 }, DateManager.Stg_Misson);
     }
 
     [Fact]
@@ -46,14 +50,6 @@ public class Rules_Result : Play
         Assert.Equal("178", TextAt("ResultCanvas/Coin/Text"));
         Run("click ResultCanvas Btn_Exit");
         Assert.Equal(178, DateManager.Item_Coin);
-    }
-
-    [Fact]
-    public void TheDailyMissionPlayedIsMarkedOnAClear()
-    {
-        DateManager.Stg_Misson = new[] { 1, 1, 0, 0, 0 };
-        Result(100);
-        Assert.Equal(new[] { 1, 1, 0, 1, 1 }, DateManager.Stg_Misson);
     }
 
     [Fact]

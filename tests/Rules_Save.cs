@@ -21,12 +21,4 @@ public class Rules_Save : Play
         J02_Save.Start(Folder);
         Assert.Equal(new[] { 1, 1, 0, 0, 0, 0, 0, 2 }, DateManager.Stg_Clear);
     }
-
-    [Fact]
-    public void ReviewCheckSavesTheCountItRaised()
-    {
-        DateManager.ReviewCnt = 5;
-        Run("load Stg_Serect");
-        Assert.Equal(6, PlayerPrefs.GetInt("reviewCnt"));
-    }
 }

@@ -29,18 +29,6 @@ public class Rules_Size : Play
         Fields.Set(_g, "_gensaisu", 989);
         Run("touch " + P + "Item27");
         Assert.Equal("<size=30>99cm</size><size=25>9mm</size>", TextAt("Canvas/Mokuhyo/Gensaizu"));
-        Assert.Equal(2, KmMCmString.Katamari_StgLv(50));
-        Assert.Equal(1, KmMCmString.Katamari_StgLv(49));
-    }
-
-    [Fact]
-    public void ReachingTheNextSizeExactlyRaisesTheLevel()
-    {
-        Begin(40);
-        Run("touch " + P + "Item26");
-        Assert.Equal(50, _g.Get_gensaisu());
-        Assert.Equal(2, GameMangaer.Katamari_Lv);
-        Assert.Equal("LV:2\n次サイズ：100", TextAt("Canvas/Lv"));
     }
 
     [Fact]

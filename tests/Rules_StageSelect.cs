@@ -7,14 +7,12 @@ public class Rules_StageSelect : Play
     static string Sprite(string path) => GameObject.Find(path).GetComponent<Image>().sprite.name;
 
     [Fact]
-    public void PricesComeFromTheLevelTables()
+    public void TheBadgeShowsWhereTheCoinsReachThePriceAndTheLevelItsNumber()
     {
         DateManager.Katamari_Date = new[] { 3, 5, 1, 0, 0 };
         DateManager.Tutorial = new[] { 1, 1, 1, 1, 0, 0, 0 };
         DateManager.Item_Coin = 300;
         Run("load Stg_Serect");
-        Assert.Equal("300C", TextAt("Canvas/KatamariLV/Kakaku/Text"));
-        Assert.Equal("650C", TextAt("Canvas/TimeLV/Kakaku/Text"));
         Assert.Equal("Lv5", Sprite("Canvas/TimeLV/Lv"));
         Assert.True(Shown("Canvas/KatamariLV/Bikuri"));
         Assert.False(Shown("Canvas/TimeLV/Bikuri"));

@@ -3,7 +3,7 @@
  * (Start with StartMangaer: Btn_Skip; the king's bubble Start/Ousama/Hukidashi: Btn_Put; Time,
  * Mokuhyo, GetItem, Coin, Dash, Stop: Btn_Stop/Btn_Exit/Btn_Title/Btn_Map/Btn_ReStart, Tukomi:
  * Serifu_Set N, TimeOut: Btn_Continue), Katamari (the rolling body; Ball with KatamariManager:
- * Btn_Down 1|0, Btn_Up, Btn_Dash; Trigger with ObjJointTrigar), KatamariChar, GameMangaer with the
+ * Btn_Down 1|0, Btn_Up 1|0, Btn_Dash; Trigger with ObjJointTrigar), KatamariChar, GameMangaer with the
  * pieces under GameMangaer/Stg, Main Camera, ItemCamera (Item3D's models) and, inactive until the
  * result, ResultCamera and ResultCanvas (Btn_Exit, Ad_Start). Stage piece prefabs Stg<n>_mae0,
  * _naka0, _naka1, _ato0 (stage 9 has no ato) are 20 long, with chk/chkSize, chk/chkEnd,
@@ -172,7 +172,7 @@ public static class GameScene
 
         Host.Add<GetItem>(getItem);
         Host.Add<GetItem>(getItem3D);
-        Set(gameMangaer, "_startObj", start, "_moyaObj", moya, "_dengerObj", Host.Image("Denger", canvas),
+        Host.Set(gameMangaer, "_startObj", start, "_moyaObj", moya, "_dengerObj", Host.Image("Denger", canvas),
             "_hunText", Host.Text("Hun", time), "_minText", Host.Text("Min", time),
             "_mokuhyouText", Host.Text("Text", mokuhyo), "_gensaizuText", Host.Text("Gensaizu", mokuhyo),
             "_getItem", getItem.GetComponent<GetItem>(), "_getItem_3D", getItem3D.GetComponent<GetItem>(),
@@ -281,14 +281,6 @@ public static class GameScene
     }
 
     // sets serialized fields from name, value pairs
-    static void Set(Component c, params object[] fields)
-    {
-        for (int i = 0; i < fields.Length; i += 2)
-        {
-            Fields.Set(c, (string)fields[i], fields[i + 1]);
-        }
-    }
-
     static GameObject Find(GameObject parent, string name)
     {
         return parent.transform.Find(name).gameObject;

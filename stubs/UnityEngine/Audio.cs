@@ -14,15 +14,14 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
-        public bool mute { get; set; }
-        public bool isPlaying { get; private set; }
+        bool _playing;
 
         // A disabled source, or one on an inactive object, plays nothing.
         public void Play()
         {
             if (clip == null || !enabled || !gameObject.activeInHierarchy) return;
             Engine.Out("[sound] " + clip.name);
-            isPlaying = true;
+            _playing = true;
         }
 
         public void PlayOneShot(AudioClip clip)
@@ -33,8 +32,8 @@ namespace UnityEngine
 
         public void Stop()
         {
-            if (isPlaying && clip != null) Engine.Out("[stop] " + clip.name);
-            isPlaying = false;
+            if (_playing && clip != null) Engine.Out("[stop] " + clip.name);
+            _playing = false;
         }
     }
 

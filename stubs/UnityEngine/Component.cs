@@ -18,42 +18,18 @@ namespace UnityEngine
         // A component's name is its object's name.
         public override string name { get { return go.name; } set { go.name = value; } }
 
-        public bool CompareTag(string tag) { return go.CompareTag(tag); }
-
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-
-        public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object value) { go.BroadcastMessage(methodName, value); }
         public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { go.BroadcastMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
     {
         internal bool enabledField = true;
 
-        // A script that is switched while awake and active gets OnEnable / OnDisable.
-        public bool enabled
-        {
-            get { return enabledField; }
-            set
-            {
-                if (enabledField == value) return;
-                enabledField = value;
-                Engine.EnabledChanged(this as MonoBehaviour);
-            }
-        }
-
-        public bool isActiveAndEnabled { get { return enabledField && go.activeInHierarchy; } }
+        public bool enabled { get { return enabledField; } set { enabledField = value; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -85,17 +61,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            return Engine.StartCoroutine(this, methodName, false, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            return Engine.StartCoroutine(this, methodName, true, value);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
+            return Engine.StartCoroutine(this, methodName);
         }
     }
 }

@@ -37,7 +37,6 @@ namespace UnityEngine
         static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
-        static readonly List<string> resourceOrder = new List<string>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static int _building;
         static string _pendingScene;
@@ -107,7 +106,7 @@ namespace UnityEngine
             }
         }
 
-        // Objects and components made until EndBuild get Awake/OnEnable at EndBuild, in creation order.
+        // Objects and components made until EndBuild get Awake at EndBuild, in creation order.
         public static void BeginBuild()
         {
             _building++;
@@ -140,7 +139,6 @@ namespace UnityEngine
 
         public static void RegisterResource(string path, Object asset)
         {
-            if (!resources.ContainsKey(path)) resourceOrder.Add(path);
             resources[path] = asset;
         }
 
@@ -148,13 +146,6 @@ namespace UnityEngine
         {
             Object asset;
             return resources.TryGetValue(path, out asset) ? asset : null;
-        }
-
-        // The resources at path and under path/, in registration order.
-        internal static Object[] LoadAllResources(string path)
-        {
-            string folder = path.TrimEnd('/') + "/";
-            return resourceOrder.Where(p => p == path || p.StartsWith(folder) || path == "").Select(p => resources[p]).ToArray();
         }
 
         // ---- frames
@@ -321,7 +312,6 @@ namespace UnityEngine
             routines.Clear();
             scenes.Clear();
             resources.Clear();
-            resourceOrder.Clear();
             _building = 0;
             _pendingScene = null;
             ActiveScene = null;
@@ -360,13 +350,12 @@ namespace UnityEngine
             if (Building) wakeQueue.Add(c);
         }
 
-        // Awake, then OnEnable if enabled: once, and only on an active object of the scene.
+        // Awake: once, and only on an active object of the scene.
         internal static void Wake(MonoBehaviour mb)
         {
             if (ReferenceEquals(mb, null) || mb.awakened || mb.destroyed || mb.go.isPrefab || !mb.go.activeInHierarchy) return;
             mb.awakened = true;
             Send(mb, "Awake");
-            if (Live(mb)) Send(mb, "OnEnable");
         }
 
         internal static void ActiveChanged(GameObject go, bool nowActive)
@@ -374,39 +363,22 @@ namespace UnityEngine
             if (!go.isPrefab) Activate(go, nowActive);
         }
 
-        // The object and its children with their own flag on: scripts wake or get OnEnable, or
-        // get OnDisable and lose their coroutines.
+        // The object and its children with their own flag on: scripts wake, or lose their coroutines.
         static void Activate(GameObject go, bool nowActive)
         {
             foreach (Component c in go.components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb == null || mb.destroyed) continue;
-                if (nowActive)
-                {
-                    if (mb.awakened)
-                    {
-                        if (Live(mb)) Send(mb, "OnEnable");
-                    }
-                    else if (!Building) Wake(mb);
-                    else if (!wakeQueue.Contains(mb)) wakeQueue.Add(mb);
-                }
-                else
-                {
-                    StopCoroutines(mb);
-                    if (mb.awakened && mb.enabledField) Send(mb, "OnDisable");
-                }
+                if (!nowActive) StopCoroutines(mb);
+                else if (mb.awakened) continue;
+                else if (!Building) Wake(mb);
+                else if (!wakeQueue.Contains(mb)) wakeQueue.Add(mb);
             }
             foreach (Transform child in go.transform.children.ToArray())
             {
                 if (child.gameObject.active) Activate(child.gameObject, nowActive);
             }
-        }
-
-        internal static void EnabledChanged(MonoBehaviour mb)
-        {
-            if (ReferenceEquals(mb, null) || !mb.awakened || mb.destroyed || !mb.go.activeInHierarchy) return;
-            Send(mb, mb.enabledField ? "OnEnable" : "OnDisable");
         }
 
         // go and its children, depth first (parents before children).
@@ -449,10 +421,6 @@ namespace UnityEngine
                 List<GameObject> tree = Tree(go);
                 foreach (GameObject g in tree)
                 {
-                    foreach (Component c in g.components.ToArray()) Unload(c as MonoBehaviour);
-                }
-                foreach (GameObject g in tree)
-                {
                     g.destroyed = true;
                     foreach (Component c in g.components) c.destroyed = true;
                 }
@@ -460,7 +428,6 @@ namespace UnityEngine
             }
             else if (component != null)
             {
-                Unload(component as MonoBehaviour);
                 component.go.components.Remove(component);
                 component.destroyed = true;
             }
@@ -468,14 +435,6 @@ namespace UnityEngine
             {
                 obj.destroyed = true;
             }
-        }
-
-        // OnDisable (if it was running) and OnDestroy, for a script that was awake.
-        static void Unload(MonoBehaviour mb)
-        {
-            if (ReferenceEquals(mb, null) || mb.destroyed || !mb.awakened) return;
-            if (Live(mb)) Send(mb, "OnDisable");
-            Send(mb, "OnDestroy");
         }
 
         static void Sweep()
@@ -613,10 +572,9 @@ namespace UnityEngine
             return c;
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, string method, bool hasArg, object arg)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, string method)
         {
-            MethodInfo m = hasArg ? FindMethod(owner.GetType(), method, 1) : null;
-            if (m == null) m = FindMethod(owner.GetType(), method, 0);
+            MethodInfo m = FindMethod(owner.GetType(), method, 0);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Error("Coroutine '" + method + "' couldn't be started!");
@@ -625,7 +583,7 @@ namespace UnityEngine
             IEnumerator routine;
             try
             {
-                routine = (IEnumerator)m.Invoke(owner, m.GetParameters().Length == 1 ? new[] { arg } : null);
+                routine = (IEnumerator)m.Invoke(owner, null);
             }
             catch (TargetInvocationException e)
             {
@@ -670,7 +628,7 @@ namespace UnityEngine
             c.until = seconds != null ? time + seconds.seconds : time;
         }
 
-        // After Update: routines waiting a frame, for seconds, or for another routine. At the end
+        // After Update: routines waiting a frame or for seconds. At the end
         // of the frame: routines waiting for it (yielded before this frame's end).
         static void RunCoroutines(bool endOfFrame)
         {
@@ -681,7 +639,6 @@ namespace UnityEngine
                 bool ready;
                 if (c.wait is WaitForEndOfFrame) ready = endOfFrame && (c.frame < frameCount || !c.atEnd);
                 else if (endOfFrame) ready = false;
-                else if (c.wait is Coroutine) ready = ((Coroutine)c.wait).done;
                 else ready = c.frame < frameCount && c.until <= time + Epsilon;
                 if (ready) Step(c);
             }

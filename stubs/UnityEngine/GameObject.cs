@@ -15,8 +15,6 @@ namespace UnityEngine
         internal bool kept;
         readonly Transform _transform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, new Type[0]) { }
 
         // typeof(RectTransform) among the types makes the transform a RectTransform.
@@ -54,8 +52,6 @@ namespace UnityEngine
             if (activeInHierarchy != was) Engine.ActiveChanged(this, !was);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public T GetComponent<T>()
         {
             foreach (Component c in components)
@@ -85,12 +81,6 @@ namespace UnityEngine
         }
 
         // Active objects only, this one first, then the children depth first.
-        public T GetComponentInChildren<T>()
-        {
-            T[] found = GetComponentsInChildren<T>();
-            return found.Length > 0 ? found[0] : default(T);
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             List<T> found = new List<T>();
@@ -130,15 +120,11 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName) { Engine.Message(this, methodName, false, null, SendMessageOptions.RequireReceiver, false); }
         public void SendMessage(string methodName, object value) { Engine.Message(this, methodName, true, value, SendMessageOptions.RequireReceiver, false); }
         public void SendMessage(string methodName, SendMessageOptions options) { Engine.Message(this, methodName, false, null, options, false); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.Message(this, methodName, true, value, options, false); }
 
-        public void BroadcastMessage(string methodName) { Engine.Message(this, methodName, false, null, SendMessageOptions.RequireReceiver, true); }
-        public void BroadcastMessage(string methodName, object value) { Engine.Message(this, methodName, true, value, SendMessageOptions.RequireReceiver, true); }
         public void BroadcastMessage(string methodName, SendMessageOptions options) { Engine.Message(this, methodName, false, null, options, true); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { Engine.Message(this, methodName, true, value, options, true); }
 
         // An active object by name, or by path ("a/b"; "/a/b" starts at a root object).
         public static GameObject Find(string name)
@@ -176,6 +162,5 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
     }
 }

@@ -18,8 +18,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get { return 0.02f; } }
         public static float time { get { return (float)Engine.time; } }
         public static float realtimeSinceStartup { get { return (float)Engine.time; } }
-        public static float timeScale { get { return 1f; } set { } }
-        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     // What the host set for this frame (Engine.SetMouse, Engine.HoldKey).
@@ -27,9 +25,7 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition { get { return Engine.mousePosition; } }
         public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.mouseDown; }
-        public static bool GetMouseButton(int button) { return button == 0 && Engine.mouseDown; }
         public static bool GetKey(KeyCode key) { return Engine.keys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return Engine.keys.Contains(key); }
     }
 
     public enum KeyCode
@@ -48,8 +44,6 @@ namespace UnityEngine
 
         // max is not included.
         public static int Range(int min, int max) { return min >= max ? min : _random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)_random.NextDouble() * (max - min); }
-        public static float value { get { return (float)_random.NextDouble(); } }
     }
 
     // Log prints while logger.logEnabled; errors always.
@@ -142,7 +136,6 @@ namespace UnityEngine
         public static int vSyncCount { get; set; } = 1;
         public static int GetQualityLevel() { return _level; }
         public static void SetQualityLevel(int index) { _level = index; }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { _level = index; }
 
         internal static void Reset()
         {
@@ -184,8 +177,6 @@ namespace UnityEngine
             return _values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
         }
 
-        public static bool HasKey(string key) { return _values.ContainsKey(key); }
-        public static void DeleteKey(string key) { _values.Remove(key); }
         public static void DeleteAll() { _values.Clear(); }
 
         // One line a key: type (i, f or s), key and value, tab separated and escaped.
@@ -243,8 +234,6 @@ namespace UnityEngine
     public static class Resources
     {
         public static Object Load(string path) { return Engine.LoadResource(path); }
-        public static T Load<T>(string path) where T : Object { return Engine.LoadResource(path) as T; }
-        public static Object[] LoadAll(string path) { return Engine.LoadAllResources(path); }
     }
 
     public struct LayerMask
@@ -303,7 +292,7 @@ namespace UnityEngine
     {
     }
 
-    // A running coroutine (what StartCoroutine returns; yield it to wait for its end).
+    // A running coroutine (what StartCoroutine returns).
     public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;

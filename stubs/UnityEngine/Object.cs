@@ -98,7 +98,7 @@ namespace UnityEngine
             {
                 CopyFields(from, (Component)map[from], map);
             }
-            // Awake and OnEnable once the copy is complete (in build mode, at EndBuild).
+            // Awake once the copy is complete (in build mode, at EndBuild).
             if (!Engine.Building)
             {
                 foreach (Component from in sources) Engine.Wake(map[from] as MonoBehaviour);

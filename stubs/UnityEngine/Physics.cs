@@ -37,7 +37,6 @@ namespace UnityEngine
         public Vector3 angularVelocity { get; set; }
         public float mass { get; set; } = 1f;
         public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
         public RigidbodyConstraints constraints { get; set; }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
@@ -85,20 +84,6 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-
-        // The body on this object or the nearest parent that has one.
-        public Rigidbody attachedRigidbody
-        {
-            get
-            {
-                for (Transform t = transform; t != null; t = t.parent)
-                {
-                    Rigidbody rb = t.GetComponent<Rigidbody>();
-                    if (rb != null) return rb;
-                }
-                return null;
-            }
-        }
 
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
@@ -177,11 +162,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        {
-            return Raycast(ray, out hitInfo, Mathf.Infinity);
-        }
-
         // The nearest collider the ray enters within maxDistance; one it starts inside is not hit.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {

@@ -35,12 +35,6 @@ namespace UnityEngine
             get { return parentField == null ? _localScale : Vector3.Scale(parentField.lossyScale, _localScale); }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 TransformPoint(Vector3 point)
         {
             return position + rotation * Vector3.Scale(lossyScale, point);
@@ -61,15 +55,10 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentField; }
-            set { SetParent(value, true); }
+            set { SetParent(value); }
         }
 
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
-        }
-
-        public void SetParent(Transform parent, bool worldPositionStays)
+        void SetParent(Transform parent)
         {
             if (ReferenceEquals(parent, parentField)) return;
             for (Transform t = parent; t != null; t = t.parentField)
@@ -80,12 +69,9 @@ namespace UnityEngine
             Quaternion r = rotation;
             bool was = gameObject.activeInHierarchy;
             Attach(parent);
-            if (worldPositionStays)
-            {
-                position = p;
-                rotation = r;
-                _localScale = parent == null ? s : Divide(s, parent.lossyScale);
-            }
+            position = p;
+            rotation = r;
+            _localScale = parent == null ? s : Divide(s, parent.lossyScale);
             if (gameObject.activeInHierarchy != was) Engine.ActiveChanged(gameObject, !was);
         }
 

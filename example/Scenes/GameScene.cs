@@ -280,7 +280,6 @@ public static class GameScene
         return i;
     }
 
-    // sets serialized fields from name, value pairs
     static GameObject Find(GameObject parent, string name)
     {
         return parent.transform.Find(name).gameObject;

@@ -11,8 +11,7 @@ public class J08_DailyMission : Play
     [Fact]
     public void J08_MissionCountsDownPlaysItsStageAndCharacterAndPays25Coins()
     {
-        for (int i = 1; i <= 4; i++) DateManager.Char_Get[i] = 1;
-        for (int i = 1; i <= 3; i++) DateManager.Stg_Clear[i] = 2;
+        Rules_DailyMission.Ready(4, 3);
         int before = HoursLeft();
         Run("load Stg_Serect", "wait 1.1");
         // the hours to midnight, before or after the run if it crossed an hour

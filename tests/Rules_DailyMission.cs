@@ -4,13 +4,13 @@ using Xunit;
 
 public class Rules_DailyMission : Play
 {
-    static void Ready(int chars, int stages)
+    internal static void Ready(int chars, int stages)
     {
         for (int i = 1; i <= chars; i++) DateManager.Char_Get[i] = 1;
         for (int i = 1; i <= stages; i++) DateManager.Stg_Clear[i] = 2;
     }
 
-    static void EndsAt(DateTime end)
+    internal static void EndsAt(DateTime end)
     {
         PlayerPrefs.SetString("MissonTime", end.ToBinary().ToString());
     }

@@ -20,11 +20,11 @@ public class Rules_Result : Play
     public void AMissMakesNoPlanetAndGoesBackToTheStageSelect()
     {
         // the running mission is this stage and character: four characters, stages 2 and 3 cleared
-        for (int i = 1; i <= 4; i++) DateManager.Char_Get[i] = 1;
+        Rules_DailyMission.Ready(4, 0);
         DateManager.Stg_Clear = new[] { 1, 1, 2, 2, 0, 0, 0, 0 };
         DateManager.Stg_Misson = new[] { 1, 1, 1, 0, 0 };
         DateManager.Char_Serect = 1;
-        PlayerPrefs.SetString("MissonTime", System.DateTime.Now.AddHours(1).ToBinary().ToString());
+        Rules_DailyMission.EndsAt(System.DateTime.Now.AddHours(1));
         Result(99);
         Assert.Equal("目標：<size=23>10cm</size>", TextAt("ResultCanvas/Mokuhyou"));
         // level 1: (int)(99 * 0.8) + 10

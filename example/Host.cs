@@ -59,6 +59,9 @@ public static class Host
         Engine.RegisterScene("Gacha", GachaScene.Build);
         Engine.RegisterScene("Gacha_Get", GachaGetScene.Build);
         Engine.RegisterScene("Space_World", SpaceWorldScene.Build);
+        // no script of these two is in src/: their content is the engine's art, so they load blank
+        Engine.RegisterScene("Opning", () => { });
+        Engine.RegisterScene("Itoko", () => { });
 
         Engine.BeginBuild();
         foreach (Type t in new[] { typeof(DateManager), typeof(FadeManager), typeof(AudioManager), typeof(BgmManager), typeof(AdMobManager) })

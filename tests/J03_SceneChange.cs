@@ -30,5 +30,9 @@ public class J03_SceneChange : Play
         Run("wait 1");
         Assert.Equal("Space_World", Engine.ActiveScene);
         Assert.DoesNotContain("[ad]", o.ToString());
+
+        DateManager.ScreenChange(8);
+        Run("wait 1");
+        Assert.Equal("Itoko", Engine.ActiveScene);
     }
 }

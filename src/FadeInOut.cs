@@ -54,7 +54,7 @@ public class FadeInOut : MonoBehaviour
         {
             case enumType.Out:
 
-                _color.a = 0f;
+                _color.a = 1f;
 
                 _time = _fadetime;
 
@@ -62,7 +62,7 @@ public class FadeInOut : MonoBehaviour
 
             case enumType.In:
 
-                _color.a = 1f;
+                _color.a = 0f;
 
                 _time = 0;
 

@@ -92,7 +92,7 @@ public class GachaGetMangaer : MonoBehaviour {
 
 		RaycastHit hit;
 
-		if (Physics.Raycast (ray, out hit, Mathf.Infinity)) {
+		if (Input.GetMouseButtonDown (0) && Physics.Raycast (ray, out hit, Mathf.Infinity)) {
 
 			//キャラチェック
 			GameObject obj = hit.collider.gameObject.gameObject;

@@ -402,7 +402,7 @@ public class GameMangaer : MonoBehaviour
                 bool chk = true;
                 // ごみ捨て場手前check
                 {
-                    if (Katamari_Stg == 1 && Katamari_Lv >= 3)
+                    if (Katamari_Stg == 1 && Katamari_Lv == 3)
                         chk = false;
                     else if (Katamari_Stg == 2 && Katamari_Lv == 5)
                         chk = false;

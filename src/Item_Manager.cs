@@ -82,7 +82,7 @@ public class Item_Manager : MonoBehaviour {
 				gameObject.SendMessage("Script_Destroy", SendMessageOptions.DontRequireReceiver);
 			}
 		}
-		else
+		else if (_rb != null)
 		{
 			int AA;
 			if (_rb.velocity.x < 0)
@@ -107,7 +107,9 @@ public class Item_Manager : MonoBehaviour {
 	}
 	public void Item_Out(){
 		Rigidbody rd = gameObject.GetComponent<Rigidbody>();
-		rd.isKinematic = false;	
-		rd.AddForce(new Vector3(0, 25, -5), ForceMode.Impulse);	
+		if(rd!=null){
+			rd.isKinematic = false;	
+			rd.AddForce(new Vector3(0, 25, -5), ForceMode.Impulse);	
+		}
 	}
 }

@@ -73,6 +73,7 @@ public class KatamariManager : MonoBehaviour
 			break;
 			case 1:
 				_charAnimation.Anime_set(11);
+				CancelInvoke("koro_end");
 				Invoke("koro_end", 2.5f);
 			break;
 			case 2:

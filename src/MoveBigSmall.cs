@@ -62,7 +62,6 @@ public class MoveBigSmall : MonoBehaviour {
                     
                     if(_cnt != 0)
                     {
-                        _cnt++;
                         if (_cnt >= _cntMax)
                         {
                             _moveBig = false;

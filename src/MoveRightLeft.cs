@@ -19,7 +19,7 @@ public class MoveRightLeft : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (_target != Vector3.zero)
+        if (_transformUp != _transformDown)
         {
             transform.position = Vector3.MoveTowards(transform.position, _target, _speed * Time.deltaTime);
             var dis = Vector3.Distance(this.transform.position, _target);

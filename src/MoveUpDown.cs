@@ -24,7 +24,7 @@ public class MoveUpDown : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (_target != Vector3.zero)
+        if (_target != Vector3.zero || _end)
         {
             transform.localPosition = Vector3.MoveTowards(transform.localPosition, _target, _speed * Time.deltaTime);
             var dis = Vector3.Distance(transform.localPosition, _target);

@@ -20,6 +20,7 @@ public class MoveUpDownDestroy : MonoBehaviour {
             var dis = Vector3.Distance(transform.localPosition, _target);
             if (0.01 > dis)
             {
+                _target = Vector3.zero;
                 if (_call_Obj != null)
                 {
                     _call_Obj.SendMessage("ObjMoveEnd", SendMessageOptions.DontRequireReceiver);

@@ -68,12 +68,12 @@ public class TestItemChk : MonoBehaviour {
 
 
 		public void Btn_Mae(){
-				nam--;
+				nam = Mathf.Clamp (nam - 1, 0, Item_Date.Item_Name.Length - 1);
 				Btn_Input ();
 		}
 
 		public void Btn_Next(){
-				nam++;
+				nam = Mathf.Clamp (nam + 1, 0, Item_Date.Item_Name.Length - 1);
 				Btn_Input ();
 		}
 

@@ -198,15 +198,15 @@ public class TextController : MonoBehaviour {
                 }
             }
 
+            int moji_cnt = _moji_cnt;
             if (_moji_retu == 1)
             {
-                // A one-row line narrows the bubble to its own length, and this value stays in
-                // _moji_cnt for later lines until Syoki_Set runs again.
-                _moji_cnt = currentText.Length;
+                // A one-row line narrows the bubble to its own length; later lines keep _moji_cnt.
+                moji_cnt = currentText.Length;
             }
 
 
-            _textControllerWaku.HukidashiSet(_moji_cnt, _moji_retu);
+            _textControllerWaku.HukidashiSet(moji_cnt, _moji_retu);
 
             // Newlines count too: 20 characters at the default 0.05 s take 1 s.
             timeUntilDisplay = currentText.Length * intervalForCharacterDisplay;

@@ -27,7 +27,7 @@ public class iTweenScale_One : MonoBehaviour{
         _call_Obj = obj;
 
         this.transform.localScale = new Vector3(_start_Scalse,_start_Scalse, 1); 
-        iTween.ScaleTo(this.gameObject, iTween.Hash("x", _end_Scalse, "y", _end_Scalse, "line", _speed * Time.deltaTime, "oncomplete", "complete", "oncompletetarget", this.gameObject));
+        iTween.ScaleTo(this.gameObject, iTween.Hash("x", _end_Scalse, "y", _end_Scalse, "speed", _speed, "oncomplete", "complete", "oncompletetarget", this.gameObject));
     }
     void complete()
     {

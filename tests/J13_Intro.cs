@@ -27,6 +27,7 @@ public class J13_Intro : Play
 
         Run("click " + H + " Btn_Put", "wait 1");
         Assert.Equal("10cm", TextAt("Canvas/Mokuhyo/Text"));
+        Assert.Equal(new Vector2(240, 68), Bubble());
         Run("click " + H + " Btn_Put", "wait 1");
         Assert.Equal("王子ヨ、素敵ナ塊ヲマッテルゾ", TextAt(H + "/Text"));
         Assert.False(GameMangaer.All_move);

@@ -42,5 +42,12 @@ public class J15_RollUp : Play
         Assert.Equal("Stg1_naka0(Clone)", GameObject.Find(P + "Item90").transform.parent.name);
         Assert.True(GameObject.Find(P + "Item90").GetComponent<Rigidbody>().velocity.y > 0);
         Assert.Matches("SE15|SE57|SE58", said);
+
+        // a fixed one, without a Rigidbody, stays put
+        Run("new Fixed", "new Item90 Fixed", "add Fixed/Item90 BoxCollider", "add Fixed/Item90 Item_Manager");
+        GameObject.Find("Fixed/Item90").tag = "Item";
+        said = Run("touch Katamari/Trigger Fixed/Item90");
+        Assert.Matches("SE15|SE57|SE58", said);
+        Assert.Equal("Fixed", GameObject.Find("Fixed/Item90").transform.parent.name);
     }
 }

@@ -20,10 +20,12 @@ public class J17_Movers : Play
         Assert.Equal(Quaternion.identity, T("Item70").rotation);
         Assert.Equal(0.5f, T("Item69").position.y);
 
-        // four level 1 items, then the enemy of level 2 throws the last three off
+        // four level 1 items, the last without a Rigidbody, then the enemy of level 2 throws the last three off
         GameObject first = GameObject.Find(P + "Item26");
+        Run("new Fixed", "new Item26 Fixed", "add Fixed/Item26 BoxCollider", "add Fixed/Item26 Item_Manager");
+        GameObject.Find("Fixed/Item26").tag = "Item";
         Run("touch Katamari/Trigger " + P + "Item26", "touch Katamari/Trigger " + P + "Item27",
-            "touch Katamari/Trigger " + P + "Item28", "touch Katamari/Trigger " + P + "Item26");
+            "touch Katamari/Trigger " + P + "Item28", "touch Katamari/Trigger Fixed/Item26");
         Assert.Equal(40, g.Get_gensaisu());
         string said = Run("touch Katamari/Trigger " + P + "Item68");
         Assert.Contains("[sound] SE11", said);

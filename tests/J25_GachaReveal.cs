@@ -34,8 +34,10 @@ public class J25_GachaReveal : Play
         Assert.Equal(530, DateManager.Item_Coin);
         Assert.Equal("500", TextAt("Canvas/Coin/Text"));
 
-        // the pointer stays on the coin while it flies: it counts and sounds once
-        string o = Run("mouse 375 667", "wait 1.2");
+        // resting on a coin takes nothing; a tap sends it flying, and it counts and sounds once
+        Run("mouse 375 667", "wait 0.1");
+        Assert.Equal("500", TextAt("Canvas/Coin/Text"));
+        string o = Run("mouse 375 667 down", "wait 1.2");
         Assert.Single(Regex.Matches(o, "SE6"));
         Assert.False(Shown("Stage/Char3/Coin"));
         Assert.True(Shown("Stage/Char2/Coin"));

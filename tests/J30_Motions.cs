@@ -23,6 +23,13 @@ public class J30_Motions : Play
         Assert.True(Mathf.Abs(Quaternion.Dot(Quaternion.Euler(x, y, 0), t.rotation)) > 0.99999f, t.name + " " + t.rotation);
     }
 
+    class Ends : MonoBehaviour
+    {
+        public int Count;
+
+        void ObjMoveEnd() { Count++; }
+    }
+
     [Fact]
     public void J30_MotionsMoveTurnScaleAndFadeOnTheirOwn()
     {
@@ -33,6 +40,11 @@ public class J30_Motions : Play
         Transform[] t = all.Select(Put).ToArray();
         Run("new Fade J30", "add J30/Fade Image", "add J30/Fade FadeInOut _imageObj=@J30/Fade _type=Out _fadetime=1 _autoStart=true");
         Image fade = GameObject.Find("J30/Fade").GetComponent<Image>();
+        // a pulse of two beats; a mover that stays and reports its end
+        Run("new Pulse J30", "add J30/Pulse MoveBigSmall _loop=true _cntMax=2", "new Drop J30",
+            "add J30/Drop MoveUpDownDestroy _speed=6 _idousakiY=1 _call_Obj=@J30/Drop");
+        Transform pulse = GameObject.Find("J30/Pulse").transform;
+        Ends drop = GameObject.Find("J30/Drop").AddComponent<Ends>();
 
         Run("frames 6");
         Assert.Equal(1.05f * 1.05f * 1.05f * 1.05f * 1.05f * 1.05f, t[8].localScale.x, 3);
@@ -50,11 +62,16 @@ public class J30_Motions : Play
         Assert.InRange(t[10].localPosition.x, 0.01f, 1.99f);
         Assert.InRange(t[11].rotation.w, 0.71f, 0.9999f);
         Assert.Equal(0.5f, fade.color.a, 2);
+        Assert.True(pulse.localScale.x > 1f);
+        Assert.Equal(1, drop.Count);
+        t[0].GetComponent<MoveUpDown>().Move_End(GameObject.Find("J30"), 1);
         Run("wait 0.6");
+        Assert.False(Shown("J30/MoveUpDown"));
         Assert.Equal(2f, t[10].localPosition.x, 2);
         Assert.False(Shown("J30/Fade"));
         Run("wait 0.3");
         Turned(90, 0, t[11]);
+        Assert.Equal(1f, pulse.localScale.x);
     }
 
     [Fact]

@@ -1,8 +1,9 @@
 /*
  * Stands in for the iTween tween plug-in: MoveTo, MoveBy, RotateBy and ScaleTo each add an iTween
  * to the target that moves it over the frames (Time.deltaTime) and removes itself when done.
- * Keys in any case: x/y/z, path, time (1 s), delay, easetype ("linear", any other a plain ease),
- * looptype ("pingPong": back and forth for ever), oncomplete / oncompletetarget; others ignored.
+ * Keys in any case: x/y/z, path, time (1 s; ScaleTo takes speed, units a second, instead), delay,
+ * easetype ("linear", any other a plain ease), looptype ("pingPong": back and forth for ever),
+ * oncomplete / oncompletetarget; others ignored.
  */
 using System;
 using System.Collections;
@@ -125,6 +126,7 @@ public class iTween : MonoBehaviour
             case Kind.ScaleTo:
                 _from = transform.localScale;
                 _to = Axes(_from);
+                if (_args["speed"] != null) _time = Vector3.Distance(_from, _to) / Convert.ToSingle(_args["speed"]);
                 break;
         }
     }

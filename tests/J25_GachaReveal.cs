@@ -35,8 +35,7 @@ public class J25_GachaReveal : Play
         Assert.Equal("500", TextAt("Canvas/Coin/Text"));
 
         // resting on a coin takes nothing; a tap sends it flying, and it counts and sounds once
-        Run("mouse 375 667", "wait 0.1");
-        Assert.Equal("500", TextAt("Canvas/Coin/Text"));
+        Assert.DoesNotContain("SE6", Run("mouse 375 667", "wait 0.1"));
         string o = Run("mouse 375 667 down", "wait 1.2");
         Assert.Single(Regex.Matches(o, "SE6"));
         Assert.False(Shown("Stage/Char3/Coin"));

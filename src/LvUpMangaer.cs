@@ -103,7 +103,7 @@ public class LvUpMangaer : MonoBehaviour
     {
         _tutorial_Mangaer.Yajirushi_Kieru(2);
         katamari_set();
-        if (DateManager.Katamari_Date[0] < 7)
+        if (DateManager.Katamari_Date[0] < DateManager.Lv_Max)
         {
             SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("SE1");
             if (_katamariChk)
@@ -125,7 +125,7 @@ public class LvUpMangaer : MonoBehaviour
     {
         _tutorial_Mangaer.Yajirushi_Kieru(3);
         time_set();
-        if (DateManager.Katamari_Date[1] < 7)
+        if (DateManager.Katamari_Date[1] < DateManager.Lv_Max)
         {
             SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("SE1");
             if (_timeChk)

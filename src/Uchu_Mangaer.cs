@@ -97,7 +97,7 @@ public class Uchu_Mangaer : MonoBehaviour {
             }
             
         }
-        else if (DateManager.Katamari_Date[3] == 7)
+        else if (DateManager.Katamari_Date[3] == DateManager.Stg_Max)
         {
             bool chk = true;
             for(int i = 0;i< DateManager.Char_Max;i++)

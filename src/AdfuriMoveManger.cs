@@ -78,7 +78,7 @@ public class AdfuriMoveManger : MonoBehaviour {
 
         _moveAd = stateName;
         // Only status 4 (failure report) and status 5 (reward report) take any action.
-        switch ((int)vars[0])
+        switch (stateName)
         {
             case 0:
                 break;

@@ -95,7 +95,7 @@ public class GachaCoin : MonoBehaviour {
 
 		if (_move == 0) {
 
-			GameObject chk = col.gameObject.gameObject;
+			GameObject chk = col.gameObject;
 
 			if (chk.tag == "Dai") {
 

@@ -95,7 +95,7 @@ public class GachaGetMangaer : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0) && Physics.Raycast (ray, out hit, Mathf.Infinity)) {
 
 			//キャラチェック
-			GameObject obj = hit.collider.gameObject.gameObject;
+			GameObject obj = hit.collider.gameObject;
 
 			//コインなら
 			if (obj.tag == "GachaCoin") {

@@ -30,8 +30,8 @@ public class MasageTeki : MonoBehaviour {
 		_gameMangaer = GameObject.FindWithTag("GameMangaer").GetComponent<GameMangaer>();
 		_item_lv=GetComponent<Item_Manager>().ItemLv;
 		lv_chk();
-		_katamariObj=GameObject.FindWithTag("Katamari").gameObject;
-		_rb=this.gameObject.GetComponent<Rigidbody>();
+		_katamariObj=GameObject.FindWithTag("Katamari");
+		_rb=GetComponent<Rigidbody>();
 	}
 	void mukau_set(){
 		if(_ugoki==1){
@@ -41,7 +41,7 @@ public class MasageTeki : MonoBehaviour {
 		}
 		else
 		{
-			transform.gameObject.transform.rotation = Quaternion.Euler(0, -180f, 0);
+			transform.rotation = Quaternion.Euler(0, -180f, 0);
 			anime_set(4);
 		}
 	}

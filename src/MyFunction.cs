@@ -48,7 +48,7 @@ public class MyFunction {
 				// groups; e.g. 1234567 gives mod 1 and k 2, then "1," + "234" + "," + "567" =
 				// 1,234,567.
 				int mod = str.Length % 3;
-				int k = (int)Mathf.Floor (str.Length / 3);
+				int k = str.Length / 3;
 
 				int ketasuu = 0;
 				// Three or fewer digits need no separator and are returned unchanged.

@@ -21,7 +21,7 @@ public class ObjJointKatamari : MonoBehaviour {
 	void OnTriggerEnter(Collider col)
 	{
 		//キャラチェック
-		GameObject hitObj = col.gameObject.gameObject;
+		GameObject hitObj = col.gameObject;
 
 		//アイテムなら
 		if (hitObj.tag == "Item") {

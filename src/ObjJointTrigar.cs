@@ -20,7 +20,6 @@ public class ObjJointTrigar : MonoBehaviour
 	float _radius_player_ball=0.9f;
 	float _radius_hit_ball=1f;
 	float _scall_ball=1f;
-	private static Dictionary<string, int> cg;
 
 	void Awake()
 	{
@@ -89,7 +88,6 @@ public class ObjJointTrigar : MonoBehaviour
 				break;
 			case "chkStg":
 				_gameMangaer.Next_Stg();
-				Destroy(col.gameObject);
 				Destroy(col.gameObject);
 				string AA=col.gameObject.transform.parent.parent.name;
 				string AA1 = AA.Substring(3,1);

@@ -201,7 +201,7 @@ public class ResultMangaer : MonoBehaviour
     {
         _ad_move_load = nam;
 
-        _ad.GetComponent<AdfuriMoveManger>().Ad_Move(gameObject);
+        _ad.Ad_Move(gameObject);
     }
 
     public void Ad_Move_End()
@@ -311,7 +311,7 @@ public class ResultMangaer : MonoBehaviour
 
 
         _char_Obj = ins;
-        _charAnimator = ins.gameObject.GetComponent<Animator>();
+        _charAnimator = ins.GetComponent<Animator>();
         _charAnimator.runtimeAnimatorController = Instantiate(Resources.Load("char_anime")) as RuntimeAnimatorController;
         _charAnimator.SetInteger("Ugoki", 0);
     }

@@ -8,7 +8,7 @@ public class Test_KatamariScale : MonoBehaviour
         string text = string.Empty;
         for (int i = 1; i <= 24; i++)
         {
-            text = text + transform.Find("Lv" + i.ToString()).transform.localScale.x.ToString() + "f,";
+            text = text + transform.Find("Lv" + i.ToString()).localScale.x.ToString() + "f,";
         }
         Debug.Log(text);
     }

@@ -26,7 +26,7 @@ public class TimeOutMangaer : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        _rainbow.gameObject.SetActive(false);
+        _rainbow.SetActive(false);
         _hukidashi.SetActive(false);
         _ad = GameObject.FindWithTag("Ad").GetComponent<AdfuriMoveManger>();
     }
@@ -109,7 +109,7 @@ public class TimeOutMangaer : MonoBehaviour
 
     private void ousama_kuti_tojiru()
     {
-        _rainbow.gameObject.SetActive(true);
+        _rainbow.SetActive(true);
         _kutiAni.SetInteger("Ugoki", 0);
     }
 

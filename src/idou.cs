@@ -13,7 +13,7 @@ public class idou : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         
-        transform.Translate(Vector3.back * 1 * Time.deltaTime);
+        transform.Translate(Vector3.back * Time.deltaTime);
 
     }
 }

@@ -37,7 +37,7 @@ public class katamariChar : MonoBehaviour
         ins.transform.localScale = new Vector3(sca, sca, sca);
 
         _char_Obj = ins;
-        _charAnimator = ins.gameObject.GetComponent<Animator>();
+        _charAnimator = ins.GetComponent<Animator>();
         _charAnimator.runtimeAnimatorController = Instantiate(Resources.Load("char_anime")) as RuntimeAnimatorController;
         _char_Obj.layer = LayerMask.NameToLayer("Player");
         Char_Z();

@@ -15,7 +15,7 @@ public class test8 : MonoBehaviour {
 
         GameObject camera = GameObject.Find("Camera");
 
-        obj.transform.parent = camera.gameObject.transform;
+        obj.transform.parent = camera.transform;
         obj.transform.localPosition = new Vector3(0, 0, 0);
 	}
 	

@@ -28,7 +28,7 @@ public class AdfuriMoveManger : MonoBehaviour {
     /// Last status code from the SDK callback, 0 until one arrives; Ad_Move only starts playback
     /// when it is 1.
     /// </summary>
-    int stateName;
+    int _state;
 
     // Use this for initialization
     void Start() {
@@ -70,15 +70,15 @@ public class AdfuriMoveManger : MonoBehaviour {
     /// <param name="vars"></param>
     void MovieRewardCallback(ArrayList vars)
     {
-        stateName = (int)vars[0];
+        _state = (int)vars[0];
         //再生した広告のプラットフォーム名を取得
         string adNetworkkey = (string)vars[1];
         //再生した広告の広告名を取得
         string movieName = (string)vars[2];
 
-        _moveAd = stateName;
+        _moveAd = _state;
         // Only status 4 (failure report) and status 5 (reward report) take any action.
-        switch (stateName)
+        switch (_state)
         {
             case 0:
                 break;
@@ -109,7 +109,7 @@ public class AdfuriMoveManger : MonoBehaviour {
         _vol = AudioListener.volume;
         _obj = obj;
 
-        if (stateName == 1)
+        if (_state == 1)
         {
             _au.playMovieReward();
             AudioListener.volume = 0f;
@@ -152,8 +152,8 @@ public class AdfuriMoveManger : MonoBehaviour {
         return _moveAd;
     }
 
-    public int Get_StateName()
+    public int Get_State()
     {
-        return stateName;
+        return _state;
     }
 }

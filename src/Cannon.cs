@@ -23,11 +23,11 @@ public class Cannon : MonoBehaviour {
 
 						Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 
-						Vector3 directioin = ray.direction.normalized;
+						Vector3 direction = ray.direction.normalized;
 
 						// The direction is normalized, so the launch speed is exactly power; the
 						// prefab needs a Rigidbody for this line to work.
-						tama.GetComponent<Rigidbody> ().velocity = directioin * power;
+						tama.GetComponent<Rigidbody> ().velocity = direction * power;
 				}
 		}
 

@@ -47,7 +47,7 @@ public class Char : MonoBehaviour {
 	GameObject _charPut;
 
 	//回転時のスピード
-	float _rotatinSpeed = 250;
+	float _rotationSpeed = 250;
 
 	void Awake ()
 	{
@@ -113,7 +113,7 @@ public class Char : MonoBehaviour {
 			//なぞのキャラを回転させて消す
 			case 2:
 
-				_nazoChar.transform.Rotate (0, _rotatinSpeed * Time.deltaTime, 0);
+				_nazoChar.transform.Rotate (0, _rotationSpeed * Time.deltaTime, 0);
 
 				if (_nazoChar.transform.localRotation.y > 0.9f) {
 
@@ -165,9 +165,9 @@ public class Char : MonoBehaviour {
 				_move = 0;
 
 				//星の何個目
-				int chk = _charStar - 1;
+				int star = _charStar - 1;
 
-				_star [chk].SetActive (true);
+				_star [star].SetActive (true);
 
 				//なまえ
 				_char_name.text = Item_Date.Char_Name [_charNam];

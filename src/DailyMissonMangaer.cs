@@ -57,8 +57,8 @@ public class DailyMissonMangaer : MonoBehaviour
         }
         else if (DateManager.Stg_Misson[3] == 1)
         {
-            var nam = _end_Time.Subtract(DateTime.Now).TotalSeconds;
-            if (nam < 0)
+            var nokori = _end_Time.Subtract(DateTime.Now).TotalSeconds;
+            if (nokori < 0)
             {
                 misson_set();
             }
@@ -83,8 +83,8 @@ public class DailyMissonMangaer : MonoBehaviour
         }
         else
         {
-            var nam = _end_Time.Subtract(DateTime.Now).TotalSeconds;
-            if (nam < 0)
+            var nokori = _end_Time.Subtract(DateTime.Now).TotalSeconds;
+            if (nokori < 0)
             {
                 misson_set();
             }
@@ -100,17 +100,17 @@ public class DailyMissonMangaer : MonoBehaviour
 
     private void btn_in_out(int nam)
     {
-        var time = new Vector3[2];
+        var path = new Vector3[2];
         switch (nam)
         {
             case 0:
-                time[0] = _targetObj[1].transform.position;
-                time[1] = _targetObj[0].transform.position;
+                path[0] = _targetObj[1].transform.position;
+                path[1] = _targetObj[0].transform.position;
 
                 iTween.MoveTo(
                     _btn_Misson,
                     iTween.Hash(
-                        "path", time,
+                        "path", path,
                         "time", 1f,
                         "easetype", "linear",
                         "oncomplete", "CompleteHandler_In"
@@ -118,13 +118,13 @@ public class DailyMissonMangaer : MonoBehaviour
                 );
                 break;
             case 1:
-                time[0] = _targetObj[0].transform.position;
-                time[1] = _targetObj[1].transform.position;
+                path[0] = _targetObj[0].transform.position;
+                path[1] = _targetObj[1].transform.position;
 
                 iTween.MoveTo(
                     _btn_Misson,
                     iTween.Hash(
-                        "path", time,
+                        "path", path,
                         "time", 1f,
                         "easetype", "linear",
                         "oncomplete", "CompleteHandler_Out"

@@ -68,9 +68,9 @@ public class GachaGetMangaer : MonoBehaviour {
 
 				_charObj [i].SetActive (true);
 
-				float pp = p + 0.5f;
+				float startTime = p + 0.5f;
 
-				_char [i].Start_Set (DateManager.Gacha_List [p], DateManager.Gacha_New [p],pp,Item_Date.Char_Rare[DateManager.Gacha_List[p]]);
+				_char [i].Start_Set (DateManager.Gacha_List [p], DateManager.Gacha_New [p],startTime,Item_Date.Char_Rare[DateManager.Gacha_List[p]]);
 
 				//戻るボタン出現
 				Invoke ("btn_put", 5);

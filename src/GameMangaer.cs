@@ -302,23 +302,23 @@ public class GameMangaer : MonoBehaviour
         int[] nanpa = KmMCmString.Henkan(_mokuhyou, change_type);
 
 
-        string test = string.Empty;
+        string mokuhyouStr = string.Empty;
         if (nanpa[0] >= 1)
         {
-            test = nanpa[0] + "m";
+            mokuhyouStr = nanpa[0] + "m";
         }
 
         if (nanpa[1] >= 1)
         {
-            test = test + nanpa[1] + "cm";
+            mokuhyouStr = mokuhyouStr + nanpa[1] + "cm";
         }
 
         if (nanpa[2] >= 1)
         {
-            test = test + nanpa[2] + "mm";
+            mokuhyouStr = mokuhyouStr + nanpa[2] + "mm";
         }
 
-        _mokuhyouText.text = test;
+        _mokuhyouText.text = mokuhyouStr;
 
 
         gen_saize_set();
@@ -518,24 +518,24 @@ public class GameMangaer : MonoBehaviour
     public void Item_Out()
     {
         // 6 5 4 3
-        for (int i = _item_get_obj.Count - _item_oti, num = _item_get_obj.Count - 1; num >= i; num--)
+        for (int end = _item_get_obj.Count - _item_oti, i = _item_get_obj.Count - 1; i >= end; i--)
         {
             if (_item_get_obj.Count > 0)
             {
                 int stg_amari = _stg_narabi.Count - 1;
                 GameObject stgFrame = _stg_narabi[stg_amari];
 
-                if (_item_get_obj[num] != null)
+                if (_item_get_obj[i] != null)
                 {
-                    _item_get_obj[num].transform.parent = stgFrame.transform.parent;
-                    _item_get_obj[num].GetComponent<Item_Manager>().Item_Out();
+                    _item_get_obj[i].transform.parent = stgFrame.transform.parent;
+                    _item_get_obj[i].GetComponent<Item_Manager>().Item_Out();
 
-                    int item_nam = _item_get_obj[num].GetComponent<Item_Manager>().ItemNam;
+                    int item_nam = _item_get_obj[i].GetComponent<Item_Manager>().ItemNam;
                     _gensaisu -= Item_Date.Item_Point[item_nam];
                     gen_saize_set();
                 }
 
-                _item_get_obj.RemoveAt(num);
+                _item_get_obj.RemoveAt(i);
             }
             else
             {
@@ -562,24 +562,24 @@ public class GameMangaer : MonoBehaviour
 
         _nameText.text = Item_Date.Item_Name[nam];
 
-        int[] test = KmMCmString.Henkan(Item_Date.Item_Point[nam], 0);
+        int[] pointMoji = KmMCmString.Henkan(Item_Date.Item_Point[nam], 0);
 
-        string test3 = string.Empty;
-        if (test[0] >= 1)
+        string myPoint = string.Empty;
+        if (pointMoji[0] >= 1)
         {
-            test3 = "<size=22>" + test[0] + "m</size>" + "<size=20>" + test[1] + "cm</size>" +
-                    "<size=18>" + test[2] + "mm</size>";
+            myPoint = "<size=22>" + pointMoji[0] + "m</size>" + "<size=20>" + pointMoji[1] + "cm</size>" +
+                    "<size=18>" + pointMoji[2] + "mm</size>";
         }
-        else if (test[1] >= 1)
+        else if (pointMoji[1] >= 1)
         {
-            test3 = "<size=22>" + test[1] + "cm</size>" + "<size=20>" + test[2] + "mm</size>";
+            myPoint = "<size=22>" + pointMoji[1] + "cm</size>" + "<size=20>" + pointMoji[2] + "mm</size>";
         }
         else
         {
-            test3 = "<size=22>" + test[2] + "mm</size>";
+            myPoint = "<size=22>" + pointMoji[2] + "mm</size>";
         }
 
-        _pointText.text = test3;
+        _pointText.text = myPoint;
 
         //サウンド済
         int soundkeys = nam % 4;
@@ -995,7 +995,7 @@ public class GameMangaer : MonoBehaviour
     // ステージ　置いていく
     void stg_put()
     {
-        GameObject stg_pre = null;
+        GameObject stg_prefab = null;
 
 
         switch (_stg_pre)
@@ -1004,7 +1004,7 @@ public class GameMangaer : MonoBehaviour
                 switch (_stg_ichi)
                 {
                     case 0:
-                        stg_pre = Prefab_Stg1_mae[_stg_cnt];
+                        stg_prefab = Prefab_Stg1_mae[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg1_mae.Length <= _stg_cnt)
@@ -1016,7 +1016,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 1:
-                        stg_pre = Prefab_Stg1_naka[_stg_list[_stg_cnt]];
+                        stg_prefab = Prefab_Stg1_naka[_stg_list[_stg_cnt]];
                         _stg_cnt++;
 
                         if (Prefab_Stg1_naka.Length <= _stg_cnt)
@@ -1028,7 +1028,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 2:
-                        stg_pre = Prefab_Stg1_ato[_stg_cnt];
+                        stg_prefab = Prefab_Stg1_ato[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg1_ato.Length <= _stg_cnt)
@@ -1042,7 +1042,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     default:
-                        stg_pre = Prefab_Stg1_mae[0];
+                        stg_prefab = Prefab_Stg1_mae[0];
                         break;
                 }
 
@@ -1052,7 +1052,7 @@ public class GameMangaer : MonoBehaviour
                 switch (_stg_ichi)
                 {
                     case 0:
-                        stg_pre = Prefab_Stg2_mae[_stg_cnt];
+                        stg_prefab = Prefab_Stg2_mae[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg2_mae.Length <= _stg_cnt)
@@ -1064,7 +1064,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 1:
-                        stg_pre = Prefab_Stg2_naka[_stg_list[_stg_cnt]];
+                        stg_prefab = Prefab_Stg2_naka[_stg_list[_stg_cnt]];
                         _stg_cnt++;
 
                         if (Prefab_Stg2_naka.Length <= _stg_cnt)
@@ -1076,7 +1076,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 2:
-                        stg_pre = Prefab_Stg2_ato[_stg_cnt];
+                        stg_prefab = Prefab_Stg2_ato[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg2_ato.Length <= _stg_cnt)
@@ -1089,7 +1089,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     default:
-                        stg_pre = Prefab_Stg2_mae[0];
+                        stg_prefab = Prefab_Stg2_mae[0];
                         break;
                 }
 
@@ -1099,7 +1099,7 @@ public class GameMangaer : MonoBehaviour
                 switch (_stg_ichi)
                 {
                     case 0:
-                        stg_pre = Prefab_Stg3_mae[_stg_cnt];
+                        stg_prefab = Prefab_Stg3_mae[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg3_mae.Length <= _stg_cnt)
@@ -1111,7 +1111,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 1:
-                        stg_pre = Prefab_Stg3_naka[_stg_list[_stg_cnt]];
+                        stg_prefab = Prefab_Stg3_naka[_stg_list[_stg_cnt]];
                         _stg_cnt++;
 
                         if (Prefab_Stg3_naka.Length <= _stg_cnt)
@@ -1123,7 +1123,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 2:
-                        stg_pre = Prefab_Stg3_ato[_stg_cnt];
+                        stg_prefab = Prefab_Stg3_ato[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg3_ato.Length <= _stg_cnt)
@@ -1136,7 +1136,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     default:
-                        stg_pre = Prefab_Stg3_mae[0];
+                        stg_prefab = Prefab_Stg3_mae[0];
                         break;
                 }
 
@@ -1146,7 +1146,7 @@ public class GameMangaer : MonoBehaviour
                 switch (_stg_ichi)
                 {
                     case 0:
-                        stg_pre = Prefab_Stg4_mae[_stg_cnt];
+                        stg_prefab = Prefab_Stg4_mae[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg4_mae.Length <= _stg_cnt)
@@ -1158,7 +1158,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 1:
-                        stg_pre = Prefab_Stg4_naka[_stg_list[_stg_cnt]];
+                        stg_prefab = Prefab_Stg4_naka[_stg_list[_stg_cnt]];
                         _stg_cnt++;
 
                         if (Prefab_Stg4_naka.Length <= _stg_cnt)
@@ -1170,7 +1170,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 2:
-                        stg_pre = Prefab_Stg4_ato[_stg_cnt];
+                        stg_prefab = Prefab_Stg4_ato[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg4_ato.Length <= _stg_cnt)
@@ -1183,7 +1183,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     default:
-                        stg_pre = Prefab_Stg4_mae[0];
+                        stg_prefab = Prefab_Stg4_mae[0];
                         break;
                 }
 
@@ -1193,7 +1193,7 @@ public class GameMangaer : MonoBehaviour
                 switch (_stg_ichi)
                 {
                     case 0:
-                        stg_pre = Prefab_Stg5_mae[_stg_cnt];
+                        stg_prefab = Prefab_Stg5_mae[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg5_mae.Length <= _stg_cnt)
@@ -1205,7 +1205,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 1:
-                        stg_pre = Prefab_Stg5_naka[_stg_list[_stg_cnt]];
+                        stg_prefab = Prefab_Stg5_naka[_stg_list[_stg_cnt]];
                         _stg_cnt++;
 
                         if (Prefab_Stg5_naka.Length <= _stg_cnt)
@@ -1217,7 +1217,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 2:
-                        stg_pre = Prefab_Stg5_ato[_stg_cnt];
+                        stg_prefab = Prefab_Stg5_ato[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg5_ato.Length <= _stg_cnt)
@@ -1230,7 +1230,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     default:
-                        stg_pre = Prefab_Stg5_mae[0];
+                        stg_prefab = Prefab_Stg5_mae[0];
                         break;
                 }
 
@@ -1240,7 +1240,7 @@ public class GameMangaer : MonoBehaviour
                 switch (_stg_ichi)
                 {
                     case 0:
-                        stg_pre = Prefab_Stg6_mae[_stg_cnt];
+                        stg_prefab = Prefab_Stg6_mae[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg6_mae.Length <= _stg_cnt)
@@ -1252,7 +1252,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 1:
-                        stg_pre = Prefab_Stg6_naka[_stg_list[_stg_cnt]];
+                        stg_prefab = Prefab_Stg6_naka[_stg_list[_stg_cnt]];
                         _stg_cnt++;
 
                         if (Prefab_Stg6_naka.Length <= _stg_cnt)
@@ -1264,7 +1264,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 2:
-                        stg_pre = Prefab_Stg6_ato[_stg_cnt];
+                        stg_prefab = Prefab_Stg6_ato[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg6_ato.Length <= _stg_cnt)
@@ -1277,7 +1277,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     default:
-                        stg_pre = Prefab_Stg6_mae[0];
+                        stg_prefab = Prefab_Stg6_mae[0];
                         break;
                 }
 
@@ -1287,7 +1287,7 @@ public class GameMangaer : MonoBehaviour
                 switch (_stg_ichi)
                 {
                     case 0:
-                        stg_pre = Prefab_Stg7_mae[_stg_cnt];
+                        stg_prefab = Prefab_Stg7_mae[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg7_mae.Length <= _stg_cnt)
@@ -1299,7 +1299,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 1:
-                        stg_pre = Prefab_Stg7_naka[_stg_list[_stg_cnt]];
+                        stg_prefab = Prefab_Stg7_naka[_stg_list[_stg_cnt]];
                         _stg_cnt++;
 
                         if (Prefab_Stg7_naka.Length <= _stg_cnt)
@@ -1311,7 +1311,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 2:
-                        stg_pre = Prefab_Stg7_ato[_stg_cnt];
+                        stg_prefab = Prefab_Stg7_ato[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg7_ato.Length <= _stg_cnt)
@@ -1324,7 +1324,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     default:
-                        stg_pre = Prefab_Stg7_mae[0];
+                        stg_prefab = Prefab_Stg7_mae[0];
                         break;
                 }
 
@@ -1334,7 +1334,7 @@ public class GameMangaer : MonoBehaviour
                 switch (_stg_ichi)
                 {
                     case 0:
-                        stg_pre = Prefab_Stg8_mae[_stg_cnt];
+                        stg_prefab = Prefab_Stg8_mae[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg8_mae.Length <= _stg_cnt)
@@ -1346,7 +1346,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 1:
-                        stg_pre = Prefab_Stg8_naka[_stg_list[_stg_cnt]];
+                        stg_prefab = Prefab_Stg8_naka[_stg_list[_stg_cnt]];
                         _stg_cnt++;
 
                         if (Prefab_Stg8_naka.Length <= _stg_cnt)
@@ -1358,7 +1358,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 2:
-                        stg_pre = Prefab_Stg8_ato[_stg_cnt];
+                        stg_prefab = Prefab_Stg8_ato[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg8_ato.Length <= _stg_cnt)
@@ -1371,7 +1371,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     default:
-                        stg_pre = Prefab_Stg8_mae[0];
+                        stg_prefab = Prefab_Stg8_mae[0];
                         break;
                 }
 
@@ -1381,7 +1381,7 @@ public class GameMangaer : MonoBehaviour
                 switch (_stg_ichi)
                 {
                     case 0:
-                        stg_pre = Prefab_Stg9_mae[_stg_cnt];
+                        stg_prefab = Prefab_Stg9_mae[_stg_cnt];
                         _stg_cnt++;
 
                         if (Prefab_Stg9_mae.Length <= _stg_cnt)
@@ -1393,7 +1393,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     case 1:
-                        stg_pre = Prefab_Stg9_naka[_stg_list[_stg_cnt]];
+                        stg_prefab = Prefab_Stg9_naka[_stg_list[_stg_cnt]];
                         _stg_cnt++;
 
                         if (Prefab_Stg9_naka.Length <= _stg_cnt)
@@ -1405,7 +1405,7 @@ public class GameMangaer : MonoBehaviour
                         break;
 
                     default:
-                        stg_pre = Prefab_Stg9_mae[0];
+                        stg_prefab = Prefab_Stg9_mae[0];
 
                         break;
                 }
@@ -1413,12 +1413,12 @@ public class GameMangaer : MonoBehaviour
                 break;
 
             default:
-                stg_pre = Prefab_Stg1_mae[0];
+                stg_prefab = Prefab_Stg1_mae[0];
                 break;
         }
 
 
-        GameObject stg = Instantiate(stg_pre, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        GameObject stg = Instantiate(stg_prefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
 
         stg.transform.parent = _stg_All.transform;
 
@@ -1453,10 +1453,10 @@ public class GameMangaer : MonoBehaviour
 
     public Vector3 Stg_Transform()
     {
-        int num = _next_cnt - 1 - 1;
+        int mae = _next_cnt - 2;
         Vector3 transVec = Vector3.zero;
-        if (_stg_narabi[num] != null)
-            transVec = _stg_narabi[num].transform.position;
+        if (_stg_narabi[mae] != null)
+            transVec = _stg_narabi[mae].transform.position;
 
         return transVec;
     }

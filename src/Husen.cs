@@ -17,9 +17,9 @@ public class Husen : MonoBehaviour {
     {
         _up_speed = Random.Range(100, 200);
         _yura_speed = 30;
-        int num = Random.Range(20, 50);
-        _yura_haba_Big = (int)this.gameObject.transform.localPosition.x + num;
-        _yura_haba_Small = (int)this.gameObject.transform.localPosition.x - num;
+        int yura_haba = Random.Range(20, 50);
+        _yura_haba_Big = (int)this.gameObject.transform.localPosition.x + yura_haba;
+        _yura_haba_Small = (int)this.gameObject.transform.localPosition.x - yura_haba;
     }
     // Update is called once per frame
     void Update () {

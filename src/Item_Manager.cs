@@ -16,12 +16,12 @@ public class Item_Manager : MonoBehaviour {
 		{
 			_rb = GetComponent<Rigidbody>();
 		}
-		string AA = this.transform.name;
-		string[] BB = AA.Split(new char[] { 'm' });
-		string CC = BB[1];
-		string[] EE = CC.Split(new char[] { '(' });
-		string GG = EE[0];
-		ItemNam = int.Parse(GG);
+		string objName = this.transform.name;
+		string[] mParts = objName.Split(new char[] { 'm' });
+		string afterM = mParts[1];
+		string[] cloneParts = afterM.Split(new char[] { '(' });
+		string namText = cloneParts[0];
+		ItemNam = int.Parse(namText);
 		ItemLv = Item_Date.Item_Lv[ItemNam];
 	}
 	void Start () {
@@ -84,16 +84,16 @@ public class Item_Manager : MonoBehaviour {
 		}
 		else if (_rb != null)
 		{
-			int AA;
+			int pushX;
 			if (_rb.velocity.x < 0)
 			{
-				AA = -4;
+				pushX = -4;
 			}
 			else
 			{
-				AA = 4;
+				pushX = 4;
 			}
-			_rb.AddForce(new Vector3(AA, 4,4), ForceMode.Impulse);
+			_rb.AddForce(new Vector3(pushX, 4,4), ForceMode.Impulse);
 			_rb.AddTorque(new Vector3(50, 50, 50), ForceMode.Impulse);
 		}	
 		return nam;

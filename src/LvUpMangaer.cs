@@ -151,20 +151,20 @@ public class LvUpMangaer : MonoBehaviour
 
     private void lv_up()
     {
-        int nam = 0;
+        int nedan = 0;
         switch (_serect_nam)
         {
             case 0:
-                nam = Item_Date.LvUp_Katamari[DateManager.Katamari_Date[0]];
+                nedan = Item_Date.LvUp_Katamari[DateManager.Katamari_Date[0]];
                 break;
             case 1:
-                nam = Item_Date.LvUp_Time[DateManager.Katamari_Date[1]];
+                nedan = Item_Date.LvUp_Time[DateManager.Katamari_Date[1]];
                 break;
             default:
                 break;
         }
-        CoinKeisanMangaer.Coin_Set(-nam);
-        _coinManager.Coin_Set(-nam);
+        CoinKeisanMangaer.Coin_Set(-nedan);
+        _coinManager.Coin_Set(-nedan);
         DateManager.Katamari_Date[_serect_nam]++;
         SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("SE8");
         SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("SE5");

@@ -89,9 +89,9 @@ public class ObjJointTrigar : MonoBehaviour
 			case "chkStg":
 				_gameMangaer.Next_Stg();
 				Destroy(col.gameObject);
-				string AA=col.gameObject.transform.parent.parent.name;
-				string AA1 = AA.Substring(3,1);
-				GameMangaer.Katamari_Stg = int.Parse(AA1);
+				string stgName=col.gameObject.transform.parent.parent.name;
+				string stgNam = stgName.Substring(3,1);
+				GameMangaer.Katamari_Stg = int.Parse(stgNam);
 				break;
 			default:break;
 		}
@@ -100,7 +100,7 @@ public class ObjJointTrigar : MonoBehaviour
 		float scaleRito=Item_Date.KatamariScale[GameMangaer.Katamari_Lv]/Item_Date.KatamariScale[GameMangaer.Katamari_Lv-1];
 		_player_ball.radius =_player_ball.radius*scaleRito;
 		_hit_ball.radius =_hit_ball.radius*scaleRito;
-		float bb=_katamariMesh.transform.localScale.x*scaleRito;
-		_katamariMesh.transform.localScale =new Vector3(bb,bb,bb);
+		float meshScale=_katamariMesh.transform.localScale.x*scaleRito;
+		_katamariMesh.transform.localScale =new Vector3(meshScale,meshScale,meshScale);
 	}
 }

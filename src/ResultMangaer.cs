@@ -136,53 +136,53 @@ public class ResultMangaer : MonoBehaviour
         }
 
         Invoke("rainbow_up", 0.1f);
-        int age = KmMCmString.Katamari_StgLv(_gensaisu);
-        int[] ins = KmMCmString.Henkan(_gensaisu, age);
+        int gensaisuLv = KmMCmString.Katamari_StgLv(_gensaisu);
+        int[] saizu = KmMCmString.Henkan(_gensaisu, gensaisuLv);
 
         string scoreText = string.Empty;
-        if (ins[0] >= 1)
+        if (saizu[0] >= 1)
         {
-            scoreText = "<size=30>" + ins[0].ToString() + "m</size>";
+            scoreText = "<size=30>" + saizu[0].ToString() + "m</size>";
         }
 
-        if (ins[1] >= 1)
+        if (saizu[1] >= 1)
         {
-            scoreText = scoreText + "<size=25>" + ins[1].ToString() + "cm</size>";
+            scoreText = scoreText + "<size=25>" + saizu[1].ToString() + "cm</size>";
         }
 
-        if (ins[2] >= 1)
+        if (saizu[2] >= 1)
         {
-            scoreText = scoreText + "<size=20>" + ins[2].ToString() + "mm</size>";
+            scoreText = scoreText + "<size=20>" + saizu[2].ToString() + "mm</size>";
         }
 
         _score_text.text = scoreText;
 
-        int age2 = KmMCmString.Katamari_StgLv(_mokuhyou);
-        int[] ins2 = KmMCmString.Henkan(_mokuhyou, age2);
-        string scoreText2 = string.Empty;
-        if (ins2[0] >= 1)
+        int mokuhyouLv = KmMCmString.Katamari_StgLv(_mokuhyou);
+        int[] mokuhyouSaizu = KmMCmString.Henkan(_mokuhyou, mokuhyouLv);
+        string mokuhyouStr = string.Empty;
+        if (mokuhyouSaizu[0] >= 1)
         {
-            scoreText2 = "<size=26>" + ins2[0].ToString() + "m</size>";
+            mokuhyouStr = "<size=26>" + mokuhyouSaizu[0].ToString() + "m</size>";
         }
 
-        if (ins2[1] >= 1)
+        if (mokuhyouSaizu[1] >= 1)
         {
-            scoreText2 = scoreText2 + "<size=23>" + ins2[1].ToString() + "cm</size>";
+            mokuhyouStr = mokuhyouStr + "<size=23>" + mokuhyouSaizu[1].ToString() + "cm</size>";
         }
 
-        if (ins2[2] >= 1)
+        if (mokuhyouSaizu[2] >= 1)
         {
-            scoreText2 = scoreText2 + "<size=20>" + ins2[2].ToString() + "mm</size>";
+            mokuhyouStr = mokuhyouStr + "<size=20>" + mokuhyouSaizu[2].ToString() + "mm</size>";
         }
-        _mokuhyouText.text ="目標："+ scoreText2;
+        _mokuhyouText.text ="目標："+ mokuhyouStr;
 
         if (!_clear_chk)
             _moveBigSmall.enabled = true;
 
 
        
-        bool bet = _gameMangaer.BestScore_Chk();
-        _bestObj.SetActive(bet);
+        bool best = _gameMangaer.BestScore_Chk();
+        _bestObj.SetActive(best);
 
         _get_score_coin = (int)(_gensaisu * Item_Date.Coin_Kakeru[DateManager.Katamari_Saigo_Lv]);
         _get_score_coin += Item_Date.Coin_Kihon[DateManager.Katamari_Saigo_Lv];
@@ -340,7 +340,7 @@ public class ResultMangaer : MonoBehaviour
         yield return new WaitForSeconds(1f);
         SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("SE2");
         _coin.SetActive(true);
-        if (_ad.Get_StateName() == 1)
+        if (_ad.Get_State() == 1)
         {
             _btn_ad.SetActive(true);
         }
@@ -385,9 +385,9 @@ public class ResultMangaer : MonoBehaviour
     {
         _kuti_animator.SetInteger("Ugoki", 1);
 
-        int score = UnityEngine.Random.Range(0, 8);
+        int serifu = UnityEngine.Random.Range(0, 8);
         string text = string.Empty;
-        switch (score)
+        switch (serifu)
         {
             case 0:
                 text = "小サスギル…全然ダメデス";

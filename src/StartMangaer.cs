@@ -30,8 +30,8 @@ public class StartMangaer : MonoBehaviour
     void Awake()
     {
         _selectStg = 1;
-        int loso = DateManager.Katamari_Date[3]+1;
-        _stag_name = Item_Date.Mokuhyou_Wakusei[loso];
+        int next = DateManager.Katamari_Date[3]+1;
+        _stag_name = Item_Date.Mokuhyou_Wakusei[next];
 
         _timeObj.SetActive(false);
         _mokuhyoObj.SetActive(false);

@@ -37,9 +37,9 @@ public class Stg_Serect_Mangaer : MonoBehaviour
             Destroy(_char_Obj);
         }
         string charname = PrefabName.PrefabName_Set(DateManager.Char_Serect);
-        var _character = (GameObject)Resources.Load(charname);
+        var prefab = (GameObject)Resources.Load(charname);
 
-        GameObject character = Instantiate(_character, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        GameObject character = Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
         character.transform.parent = _char_put.transform;
 
         character.transform.rotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);

@@ -75,10 +75,10 @@ public class TextControllerWaku : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        RectTransform cc = _hukidashiSakiObj.GetComponent(typeof(RectTransform)) as RectTransform;
+        RectTransform sakiRt = _hukidashiSakiObj.GetComponent(typeof(RectTransform)) as RectTransform;
 
-        _harfWidth = cc.sizeDelta.x / 2;
-        _harfHeight = cc.sizeDelta.y / 2 ;
+        _harfWidth = sakiRt.sizeDelta.x / 2;
+        _harfHeight = sakiRt.sizeDelta.y / 2 ;
 
         _hukidashiRt = _hukidashiObj.GetComponent(typeof(RectTransform)) as RectTransform;
         _textRt = _textObj.GetComponent(typeof(RectTransform)) as RectTransform;

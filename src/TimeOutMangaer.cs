@@ -34,7 +34,7 @@ public class TimeOutMangaer : MonoBehaviour
 
     public void Syoki()
     {
-        bool bolo = false;
+        bool continue_chk = false;
         BgmManager.Instance.Stop();
         if (DateManager.Rizarud_chk)
         {
@@ -42,14 +42,14 @@ public class TimeOutMangaer : MonoBehaviour
         }
         else
         {
-            if(_ad.Get_StateName() == 1)
+            if(_ad.Get_State() == 1)
             {
                 DateManager.Rizarud_chk = true;
-                bolo = true;
+                continue_chk = true;
             }
         }
 
-        if (bolo)
+        if (continue_chk)
         {
             _kaoAni.SetInteger("Ugoki", 0);
             SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("SE16");

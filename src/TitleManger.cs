@@ -30,15 +30,15 @@ public class TitleManger : MonoBehaviour {
     {
         string prefabName = PrefabName.PrefabName_Set(DateManager.Char_Serect);
         // プレハブ読み込み
-        GameObject aseru = Resources.Load(prefabName) as GameObject;
+        GameObject prefab = Resources.Load(prefabName) as GameObject;
 
         // プレハブのインスタンスを生成
-        GameObject charObj = Instantiate(aseru, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        GameObject charObj = Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
         charObj.transform.parent = _camera.transform;
         charObj.transform.rotation = Quaternion.Euler(0, 180, 0);
         charObj.transform.localPosition = new Vector3(0, -2.07f,-5);
-        float f = 0.5f;
-        charObj.transform.localScale = new Vector3(f, f, f);
+        float scale = 0.5f;
+        charObj.transform.localScale = new Vector3(scale, scale, scale);
         _charObj = charObj;
         _charAnimator = charObj.GetComponent<Animator>();
         _charAnimator.runtimeAnimatorController = Instantiate(Resources.Load("char_anime")) as RuntimeAnimatorController;

@@ -72,20 +72,20 @@ public class Tutorial_Mangaer : MonoBehaviour
         {
             if (DateManager.Tutorial[i] == 0)
             {
-                var nam = true;
+                var chk = true;
                 _tyutoNam = i;
                 switch (_tyutoNam)
                 {
                     case 1:
                         if (DateManager.Katamari_Date[3] == 0)
                         {
-                            nam = false;
+                            chk = false;
                         }
                         break;
                     case 2:
                         if (DateManager.Item_Coin < Item_Date.LvUp_Katamari[DateManager.Katamari_Date[0]])
                         {
-                            nam = false;
+                            chk = false;
                         }
                         break;
                     case 3:
@@ -94,7 +94,7 @@ public class Tutorial_Mangaer : MonoBehaviour
                         }
                         else
                         {
-                            nam = false;
+                            chk = false;
                         }
                         break;
                     case 4:
@@ -103,7 +103,7 @@ public class Tutorial_Mangaer : MonoBehaviour
                         }
                         else
                         {
-                            nam = false;
+                            chk = false;
                         }
                         break;
                     case 5:
@@ -111,7 +111,7 @@ public class Tutorial_Mangaer : MonoBehaviour
                     default:
                         break;
                 }
-                if (nam)
+                if (chk)
                 {
                     _tutorial_Gamen.SetActive(true);
                     DateManager.Tutorial[_tyutoNam] = 1;

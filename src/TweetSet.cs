@@ -57,14 +57,14 @@ public class TweetSet : MonoBehaviour {
     void png_save()
     {
         //シェアテキスト
-        string text1 = DateManager.TweetTitle1;
-        string text2 = DateManager.TweetCommon;
+        string title = DateManager.TweetTitle1;
+        string common = DateManager.TweetCommon;
 
         //写真用
         string path = Application.persistentDataPath + "/screenShot.png";
 
 
-        SocialConnector.SocialConnector.Share(text1, text2, path);
+        SocialConnector.SocialConnector.Share(title, common, path);
     }
 
 

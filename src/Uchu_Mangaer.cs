@@ -21,8 +21,8 @@ public class Uchu_Mangaer : MonoBehaviour {
     void best_score()
     { 
         //bestscore(int)を分解
-        int num = KmMCmString.Katamari_StgLv(DateManager.Best_Score);
-        int[] thisSaizu = KmMCmString.Henkan(DateManager.Best_Score, num);
+        int bestLv = KmMCmString.Katamari_StgLv(DateManager.Best_Score);
+        int[] thisSaizu = KmMCmString.Henkan(DateManager.Best_Score, bestLv);
         string saizu;
         if (thisSaizu[0] >= 1)
         {
@@ -59,12 +59,12 @@ public class Uchu_Mangaer : MonoBehaviour {
     }
     void wakusei_tanjyou()
     {
-        int num = DateManager.New_Wakusei - 1;
-        if (num < DateManager.Lv_Max)
+        int wakusei = DateManager.New_Wakusei - 1;
+        if (wakusei < DateManager.Lv_Max)
         {
-            _stg_Obj[num].SetActive(true);
+            _stg_Obj[wakusei].SetActive(true);
         }
-        _bigSmall[num].PyoStart();
+        _bigSmall[wakusei].PyoStart();
         SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("SE19");
         DateManager.New_Wakusei = 0;
     }
@@ -72,18 +72,18 @@ public class Uchu_Mangaer : MonoBehaviour {
     {
         for(int i= 0; i < DateManager.Stg_Max;i++)
         {
-            int num = i + 1;
-            if (num > DateManager.Katamari_Date[3])
+            int wakusei = i + 1;
+            if (wakusei > DateManager.Katamari_Date[3])
             {
                 _stg_Obj[i].SetActive(false); 
             }
         }
         if (DateManager.New_Wakusei != 0)
         {
-            int num = DateManager.New_Wakusei - 1;
-            if (num < DateManager.Stg_Max)
+            int wakusei = DateManager.New_Wakusei - 1;
+            if (wakusei < DateManager.Stg_Max)
             {
-                _stg_Obj[num].SetActive(false);
+                _stg_Obj[wakusei].SetActive(false);
             }
             if (DateManager.Lv_Max +1 == DateManager.New_Wakusei)
             {
@@ -119,9 +119,9 @@ public class Uchu_Mangaer : MonoBehaviour {
         }
         else
         {
-            int num = DateManager.Katamari_Date[3] + 1;
+            int next = DateManager.Katamari_Date[3] + 1;
             _ousama_text.text = "次ハ";
-            _ousama_text.text += "<color=yellow>" + Item_Date.Mokuhyou_Wakusei[num] + "</color>";
+            _ousama_text.text += "<color=yellow>" + Item_Date.Mokuhyou_Wakusei[next] + "</color>";
             _ousama_text.text += "ヲツクッテヨ";
         }
     }
